@@ -28,7 +28,7 @@ public class Converter : MonoBehaviour {
     /// For example, 1,234,567 becomes "1.23M" and 2.5e15 becomes "2.50q". Lower-case q and s are
     /// separate suffixes from upper-case Q and S. doubleValue is never read.
     /// </summary>
-    public string GetNumberIntoString(float valueToConvert, bool twoDecimals, bool doubleValue) {
+    public string GetNumberIntoString(float valueToConvert, bool twoDecimals = false, bool doubleValue = false) {
 
         string numberString = "";
 

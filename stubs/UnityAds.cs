@@ -1,0 +1,23 @@
+// Stand-in for the Unity Ads service (UnityEngine.Advertisements), not rebuilt: an ad is always
+// ready, and showing one calls back at once that the viewer watched it to the end.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        public static bool IsReady(string placementId) { return true; }
+
+        public static void Show(string placementId, ShowOptions options)
+        {
+            options?.resultCallback?.Invoke(ShowResult.Finished);
+        }
+    }
+}

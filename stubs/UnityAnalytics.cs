@@ -1,0 +1,16 @@
+// Stand-in for the Unity Analytics service (UnityEngine.Analytics), not rebuilt: events are
+// accepted and sent nowhere.
+using System.Collections.Generic;
+
+namespace UnityEngine.Analytics
+{
+    public enum AnalyticsResult { Ok }
+
+    public static class Analytics
+    {
+        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        {
+            return AnalyticsResult.Ok;
+        }
+    }
+}
