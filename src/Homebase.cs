@@ -1133,8 +1133,8 @@ public class Homebase : MonoBehaviour
     /// market 1.5, bonus 1.1 gives 100 * 1.4 * 1.5 * 1.1 = 231.
     /// </summary>
     public void CalculateResourceActualValue( ) {
-        // Project 51 boosts alloys and project 52 boosts items. Ore slots do not reassign
-        // resourceBonusFromProjects, so they use whatever value it last held.
+        // Project 51 boosts alloys and project 52 boosts items; ores get no project bonus.
+        resourceBonusFromProjects = 1.0f;
         if (tempInt >= 30 && tempInt < 70)
         {
             if (projects.projectUnlockedBool[51])
