@@ -758,7 +758,7 @@ public class Crafting : MonoBehaviour
 
     /// <summary>
     /// Must run after the base counts are filled in, and again when project 33 or prestige reward
-    /// 11 changes, because the reduced counts are stored rather than worked out on demand.
+    /// 12 changes, because the reduced counts are stored rather than worked out on demand.
     /// </summary>
     public void CalculateAllIngredientCountRequired()
     {
@@ -780,11 +780,11 @@ public class Crafting : MonoBehaviour
                     ingredientCountRequired[i, j] = ingredientCountRequiredBase[i, j];
                 }
 
-                if (prestige.prestigeRewardUnlockedBool[11])
+                if (prestige.prestigeRewardUnlockedBool[12])
                 {
                     // Applied after the project cut. Example: base 10, project on, benefit 2 gives
                     // 10 × 0.8 / 2 = 4.
-                    ingredientCountRequired[i, j] /= prestige.prestigeRewardBenefit[11];
+                    ingredientCountRequired[i, j] /= prestige.prestigeRewardBenefit[12];
                 }
             }
         }
