@@ -771,7 +771,7 @@ public class Prestige : MonoBehaviour {
 	/// </summary>
 	public void SellGalaxyDouble () {
     homebase.prestigeCurrency = homebase.prestigeCurrency + prestigePointsGalaxyCurrent;
-    prestigePointsEarned = prestigePointsEarned + homebase.prestigeCurrency;
+    prestigePointsEarned = prestigePointsEarned + prestigePointsGalaxyCurrent;
     homebase.darkMatter = homebase.darkMatter - 100;
     SellGalaxy();
   }
@@ -783,7 +783,7 @@ public class Prestige : MonoBehaviour {
   public void SellGalaxy () {
     sounds.Sound0();
     homebase.prestigeCurrency = homebase.prestigeCurrency + prestigePointsGalaxyCurrent;
-    prestigePointsEarned = prestigePointsEarned + homebase.prestigeCurrency;
+    prestigePointsEarned = prestigePointsEarned + prestigePointsGalaxyCurrent;
     galaxiesSold = galaxiesSold + 1;
     // The founded date goes into the next galaxy's slot, galaxiesSold, one ahead of the sold-date
     // slot.

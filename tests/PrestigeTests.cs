@@ -243,6 +243,7 @@ public class PrestigeTests : GameTest
     public void StatisticsShowTheCurrentGalaxyTheLegacyAndPastGalaxies()
     {
         NewGameWithPlanet();
+        homebase.prestigeCurrency = 5;
         homebase.cash = 50000000;
         prestige.CalculateGalaxyValue();
         prestige.SellGalaxyButtonFunction();
