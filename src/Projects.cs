@@ -600,7 +600,7 @@ public class Projects : MonoBehaviour
         // Availability is recalculated before the project panel refresh so the panel shows the
         // newly opened projects.
         DetermineAvailableProjects();
-        uiManager.ProjectPanelUpdate();
+        uiManager.ProjectPanelUpdate().MoveNext();
 
         // FURNACE
         if (IntSelect.projectSelectInt == 0)
