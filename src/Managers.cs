@@ -777,6 +777,7 @@ public class Managers : MonoBehaviour {
 
             planets.managerAssignedBool[IntSelect.planetSelectInt] = true;
             planets.managerAssignedInt[IntSelect.planetSelectInt] = IntSelect.managerSelectInt;
+            managerPlanetInt[IntSelect.managerSelectInt] = IntSelect.planetSelectInt;
 
             managerActiveBool[IntSelect.managerSelectInt] = true;
 
