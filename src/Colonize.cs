@@ -783,9 +783,8 @@ public class Colonize : MonoBehaviour
     }
 
     /// <summary>
-    /// Cycles to the next planet with an open request, wrapping from bestPlanetUnlocked to 0. Only
-    /// runs with more than one request, so another planet can be found, though requests that are
-    /// reward-only do not match here.
+    /// Cycles to the next planet with an open request or a reward waiting, wrapping from
+    /// bestPlanetUnlocked to 0. Only runs with more than one request, so another planet can be found.
     /// </summary>
     public void ColonizeRightButton()
     {
@@ -806,7 +805,7 @@ public class Colonize : MonoBehaviour
                     IntSelect.planetSelectInt++;
                 }
 
-                if (requestReady[IntSelect.planetSelectInt])
+                if (requestReady[IntSelect.planetSelectInt] || rewardReady[IntSelect.planetSelectInt])
                 {
                     findPlanet = true;
                 }
@@ -838,7 +837,7 @@ public class Colonize : MonoBehaviour
                     IntSelect.planetSelectInt--;
                 }
 
-                if (requestReady[IntSelect.planetSelectInt])
+                if (requestReady[IntSelect.planetSelectInt] || rewardReady[IntSelect.planetSelectInt])
                 {
                     findPlanet = true;
                 }
