@@ -1244,11 +1244,11 @@ public class Projects : MonoBehaviour
     }
     public void Rover2Unlock()
     {
-        rovers.RoversAvailableCheck();
+        rovers.RoversInitialization();
     }
     public void Rover3Unlock()
     {
-        rovers.RoversAvailableCheck();
+        rovers.RoversInitialization();
     }
     /// <summary>
     /// Raises the mission choices to 3 and renews them so the extra choice is shown at once.

@@ -117,13 +117,15 @@ public class Rovers : MonoBehaviour
     public GameObject roverTopRightArrow;
 
     /// <summary>
-    /// Entry point at game start. It resets the unlock count to one and restarts the
+    /// Entry point at game start. It sets the unlock count from the rover projects and restarts the
     /// once-per-second timer loop, so any rover left scanning from an earlier session gets its
     /// countdown updated again.
     /// </summary>
     public void RoversInitialization()
     {
         roversUnlocked = 1;
+        if (projects.projectUnlockedBool[13]) { roversUnlocked = 2; }
+        if (projects.projectUnlockedBool[14]) { roversUnlocked = 3; }
         RoversAvailableCheck();
         //RoverFunction
         StopCoroutine("RoverFunction");

@@ -4590,9 +4590,7 @@ public class UIManager : MonoBehaviour
 		for (int x = 0; x < 3; x++)
 		{
 			rovers.roverRewardPanelFillImage[x].color = brightBlueColor;
-			// If roverRewardChance is an integer type, this division truncates to 0 for values
-			// under 100, giving 1.
-			rovers.roverRewardPanelChanceSlider[x].value = 1 - rovers.roverRewardChance[IntSelect.roverSelectInt, x] / 100;
+			rovers.roverRewardPanelChanceSlider[x].value = 1 - rovers.roverRewardChance[IntSelect.roverSelectInt, x] / 100f;
 			rovers.roverRewardPanelSlider[x].value = 0;
 			rovers.roverRewardPanelRewardImage[x].sprite = rovers.roverMissionRewardSpriteArray[rovers.roverBonusInt[IntSelect.roverSelectInt, x]];
 			rovers.roverRewardPanelRewardAmountText[x].text = "x " + rovers.roverRewardAmount[IntSelect.roverSelectInt, x];
@@ -4605,7 +4603,7 @@ public class UIManager : MonoBehaviour
 			while (true)
 			{
 				yield return new WaitForSeconds(0.75f);
-				while (rovers.roverRewardPanelSlider[0].value < 1 - rovers.roverRewardWinPercent[IntSelect.roverSelectInt, 0] / 100)
+				while (rovers.roverRewardPanelSlider[0].value < 1 - rovers.roverRewardWinPercent[IntSelect.roverSelectInt, 0] / 100f)
 				{
 					rovers.roverRewardPanelSlider[0].value += 0.025f;
 					yield return new WaitForSeconds(0.01f);
@@ -4621,7 +4619,7 @@ public class UIManager : MonoBehaviour
 					sounds.Sound1();
 				}
 				yield return new WaitForSeconds(0.75f);
-				while (rovers.roverRewardPanelSlider[1].value < 1 - rovers.roverRewardWinPercent[IntSelect.roverSelectInt, 1] / 100)
+				while (rovers.roverRewardPanelSlider[1].value < 1 - rovers.roverRewardWinPercent[IntSelect.roverSelectInt, 1] / 100f)
 				{
 					rovers.roverRewardPanelSlider[1].value += 0.025f;
 					yield return new WaitForSeconds(0.01f);
