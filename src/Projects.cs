@@ -600,7 +600,7 @@ public class Projects : MonoBehaviour
         // Availability is recalculated before the project panel refresh so the panel shows the
         // newly opened projects.
         DetermineAvailableProjects();
-        uiManager.ProjectPanelUpdate();
+        uiManager.ProjectPanelUpdate().MoveNext();
 
         // FURNACE
         if (IntSelect.projectSelectInt == 0)
@@ -1244,11 +1244,11 @@ public class Projects : MonoBehaviour
     }
     public void Rover2Unlock()
     {
-        rovers.RoversAvailableCheck();
+        rovers.RoversInitialization();
     }
     public void Rover3Unlock()
     {
-        rovers.RoversAvailableCheck();
+        rovers.RoversInitialization();
     }
     /// <summary>
     /// Raises the mission choices to 3 and renews them so the extra choice is shown at once.
