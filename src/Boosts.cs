@@ -587,6 +587,7 @@ public class Boosts : MonoBehaviour
             if (DateTime.Now > adBoostStartDate.AddSeconds(3600))
             {
                 adBoostActive = false;
+                planets.AllPlanetCalcs();
 
                 uiManager.boostCostObject[4].SetActive(true);
 

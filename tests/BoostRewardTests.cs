@@ -121,6 +121,7 @@ public class BoostRewardTests : GameTest
         Run(1.1f);
         Assert.False(boosts.adBoostActive);
         Assert.False(boosts.adBoostTopRightButtonObject.activeSelf);
+        Assert.Equal(0.8f, planets.miningSpeed[0], 4);
     }
 
     [Fact]
