@@ -61,8 +61,8 @@ public class Homebase : MonoBehaviour
 
     public int[] tempResourceInt;
 
-    public float[,] resourceRemovedFromPlanet = new float[30,3];
-    public float[,] resourceCountPerShipment = new float[30, 3];
+    public float[,] resourceRemovedFromPlanet = new float[60,3];
+    public float[,] resourceCountPerShipment = new float[60, 3];
 
     public int planetsUnlocked;
 

@@ -1093,6 +1093,7 @@ public class Planets : MonoBehaviour {
 	}
 
 	public void StartPlanetMineFunction() {
+		StopCoroutine("PlanetMineFunction");
 		StartCoroutine("PlanetMineFunction");
 	}
 
@@ -1191,8 +1192,8 @@ public class Planets : MonoBehaviour {
 		speed[c] = (1 + ((speedLevel[c] - 1) * 0.2f) * ((((speedLevel[c] - 1) * 1) / 15f) + 1)) * boosts.boostShipSpeedBonus[c] * (1 + managerBonus) * (1 + colonize.speedBonusCount[c] * 0.5f) * prestige.prestigeRewardBenefit[1] * speedTotalBonus * beacon.planetSpeedBonus[c] * (gameSpeed * 2);
 		// The doubled game speed is divided back out for display.
 		speedVisible[c] = speed[c] / (gameSpeed * 2);
-		secondsToPlanet[i] = planetDistance[i] / speed[i];
-		secondsToCompleteTripTotal[i] = secondsToPlanet[i] * 2;
+		secondsToPlanet[c] = planetDistance[c] / speed[c];
+		secondsToCompleteTripTotal[c] = secondsToPlanet[c] * 2;
 	}
 
 	public void PlanetMaxSpeedCheck() {
@@ -1540,9 +1541,9 @@ public class Planets : MonoBehaviour {
 			// Planets past the speed cap have no timed trips. PlanetSpeedMaxFunction moves their
 			// resources instead.
 			if (planetUnlocked[a] && !planetSpeedPastMax[a]) {
-				// The offline resume only runs when the game was closed at least as long as the
-				// reference trip time.
-				if (saveLoad.secondsSinceClose >= timespanToCompleteTripCurrent[i].TotalSeconds) {
+				// The offline resume only runs when the game was closed at least as long as this
+				// planet's remaining trip time.
+				if (saveLoad.secondsSinceClose >= timespanToCompleteTripCurrent[a].TotalSeconds) {
 					//calculate time
 					secondsToPlanet[a] = planetDistance[a] / speed[a];
 					secondsToCompleteTripTotal[a] = secondsToPlanet[a] * 2;
@@ -1556,7 +1557,7 @@ public class Planets : MonoBehaviour {
 
 					//offline ship progress
 					tripEndDate[a] = DateTime.Now.AddSeconds(secondsToCompleteTripTotal[a] * saveLoad.idleProgressRemainder[a]);
-				} else if (timespanToCompleteTripCurrent[i].TotalSeconds < 0 || timespanToCompleteTripCurrent[i].TotalSeconds > 2000 || saveLoad.secondsSinceClose < 0) {
+				} else if (timespanToCompleteTripCurrent[a].TotalSeconds < 0 || timespanToCompleteTripCurrent[a].TotalSeconds > 2000 || saveLoad.secondsSinceClose < 0) {
 					l = a;
 					RestartTrip();
 				}

@@ -418,6 +418,7 @@ public class SaveLoad : MonoBehaviour
         loadingBackupBool = true;
         SaveLocationChangeToBackup();
         Load();
+        ChangeSaveLocationToNormal();
         Debug.Log("Backup Save Loaded");
     }
 
@@ -1048,6 +1049,10 @@ public class SaveLoad : MonoBehaviour
                 planets.timespanToCompleteTripCurrent[i] = data.timespanToCompleteTripCurrent[i];
                 planets.tripStartDate[i] = data.tripStartDate[i];
                 planets.tripEndDate[i] = data.tripEndDate[i];
+                for (int j = 0; j < 3; j++)
+                {
+                    planets.planetResourceCount[i, j] = data.planetResourceCount[i, j];
+                }
             }
             planets.bestPlanetUnlockedEver = data.bestPlanetUnlockedEver;
             planets.PlanetsInitialization();
@@ -1131,19 +1136,21 @@ public class SaveLoad : MonoBehaviour
                                                 uiManager.planetPriceText[29].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[29], false, false);
                                                 uiManager.planetPriceText[30].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[30], false, false);
 
-                                                // Past the fixed chain, project i reveals planets
-                                                // i-3 to i-1. Example: project 37 reveals planets
-                                                // 34, 35 and 36.
-                                                for(int i = 37; i <= 59; i += 1)
+                                                // Past the fixed chain, telescope projects 37 to 46
+                                                // reveal the planets their research revealed
+                                                // (Projects.Telescope10Unlock to Telescope19Unlock).
+                                                int[] firstPlanetRevealed = { 31, 34, 37, 40, 43, 46, 49, 49, 52, 55 };
+                                                for(int i = 37; i <= 46; i += 1)
                                                 {
                                                     if (projects.projectUnlockedBool[i] == true)
                                                     {
-                                                        uiManager.planetObject[i-3].SetActive(true);
-                                                        uiManager.planetObject[i-2].SetActive(true);
-                                                        uiManager.planetObject[i-1].SetActive(true);
-                                                        uiManager.planetPriceText[i - 3].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[i - 3], false, false);
-                                                        uiManager.planetPriceText[i - 2].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[i - 2], false, false);
-                                                        uiManager.planetPriceText[i - 1].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[i - 1], false, false);
+                                                        int p = firstPlanetRevealed[i - 37];
+                                                        uiManager.planetObject[p].SetActive(true);
+                                                        uiManager.planetObject[p+1].SetActive(true);
+                                                        uiManager.planetObject[p+2].SetActive(true);
+                                                        uiManager.planetPriceText[p].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[p], false, false);
+                                                        uiManager.planetPriceText[p + 1].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[p + 1], false, false);
+                                                        uiManager.planetPriceText[p + 2].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[p + 2], false, false);
                                                     }
                                                 }
                                             }
