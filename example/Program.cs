@@ -15,6 +15,7 @@ using UnityEngine.UI;
 public static class Program
 {
     private const BindingFlags Members = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+    private static bool paused;
 
     public static int Main(string[] args)
     {
@@ -48,8 +49,9 @@ public static class Program
                 PlayerLoop.SendApplicationQuit();
                 return 0;
             }
+            // While the app is in the background the engine runs no frames.
             double now = clock.Elapsed.TotalSeconds;
-            PlayerLoop.Frame((float)(now - last));
+            if (!paused) PlayerLoop.Frame((float)(now - last));
             last = now;
             Thread.Sleep(1000 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60));
         }
@@ -69,8 +71,8 @@ public static class Program
                 case "drag":
                     Input.AddTouch(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)) });
                     break;
-                case "pause": PlayerLoop.SendApplicationPause(true); break;
-                case "resume": PlayerLoop.SendApplicationPause(false); break;
+                case "pause": paused = true; PlayerLoop.SendApplicationPause(true); break;
+                case "resume": paused = false; PlayerLoop.SendApplicationPause(false); break;
                 case "quit": Application.Quit(); break;
                 case "show": Console.WriteLine(words[1] + " = " + Show(Find(words[1]).Get())); break;
                 case "set": Set(Find(words[1]), string.Join(' ', words.Skip(2))); break;
