@@ -2111,15 +2111,13 @@ public class UIManager : MonoBehaviour
 				smeltIngredientImage1[k].sprite = resourceSpriteArray[smelting.ingredient[IntSelect.recipeSelectInt, 1]];
 				smeltIngredientImage2[k].sprite = resourceSpriteArray[smelting.ingredient[IntSelect.recipeSelectInt, 2]];
 			}
-			// The required counts and the 2- and 3-ingredient checks are indexed by smelter slot,
-			// not by recipe, unlike the images above.
-			smeltIngredientCountText0[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[smelting.ingredient[IntSelect.recipeSelectInt, 0]]) + "/" + Converter.Instance.GetNumberIntoString(smelting.ingredientCountRequired[IntSelect.smelterSelectInt, 0]);
-			if (smelting.ingredientsRequired[IntSelect.smelterSelectInt] >= 2)
+			smeltIngredientCountText0[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[smelting.ingredient[IntSelect.recipeSelectInt, 0]]) + "/" + Converter.Instance.GetNumberIntoString(smelting.ingredientCountRequired[IntSelect.recipeSelectInt, 0]);
+			if (smelting.ingredientsRequired[IntSelect.recipeSelectInt] >= 2)
 			{
-				smeltIngredientCountText1[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[smelting.ingredient[IntSelect.recipeSelectInt, 1]]) + "/" + Converter.Instance.GetNumberIntoString(smelting.ingredientCountRequired[IntSelect.smelterSelectInt, 1]);
-				if (smelting.ingredientsRequired[IntSelect.smelterSelectInt] == 3)
+				smeltIngredientCountText1[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[smelting.ingredient[IntSelect.recipeSelectInt, 1]]) + "/" + Converter.Instance.GetNumberIntoString(smelting.ingredientCountRequired[IntSelect.recipeSelectInt, 1]);
+				if (smelting.ingredientsRequired[IntSelect.recipeSelectInt] == 3)
 				{
-					smeltIngredientCountText2[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[smelting.ingredient[IntSelect.recipeSelectInt, 2]]) + "/" + Converter.Instance.GetNumberIntoString(smelting.ingredientCountRequired[IntSelect.smelterSelectInt, 2]);
+					smeltIngredientCountText2[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[smelting.ingredient[IntSelect.recipeSelectInt, 2]]) + "/" + Converter.Instance.GetNumberIntoString(smelting.ingredientCountRequired[IntSelect.recipeSelectInt, 2]);
 				}
 			}
 			smeltProductImage[IntSelect.smelterSelectInt].sprite = resourceSpriteArray[smelting.product[IntSelect.recipeSelectInt]];
@@ -2149,13 +2147,13 @@ public class UIManager : MonoBehaviour
 				smeltIngredientImage1[k].sprite = resourceSpriteArray[crafting.ingredient[IntSelect.recipeSelectInt, 1]];
 				smeltIngredientImage2[k].sprite = resourceSpriteArray[crafting.ingredient[IntSelect.recipeSelectInt, 2]];
 			}
-			smeltIngredientCountText0[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[crafting.ingredient[IntSelect.recipeSelectInt, 0]]) + "/" + Converter.Instance.GetNumberIntoString(crafting.ingredientCountRequired[IntSelect.smelterSelectInt, 0]);
-			if (crafting.ingredientsRequired[IntSelect.smelterSelectInt] >= 2)
+			smeltIngredientCountText0[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[crafting.ingredient[IntSelect.recipeSelectInt, 0]]) + "/" + Converter.Instance.GetNumberIntoString(crafting.ingredientCountRequired[IntSelect.recipeSelectInt, 0]);
+			if (crafting.ingredientsRequired[IntSelect.recipeSelectInt] >= 2)
 			{
-				smeltIngredientCountText1[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[crafting.ingredient[IntSelect.recipeSelectInt, 1]]) + "/" + Converter.Instance.GetNumberIntoString(crafting.ingredientCountRequired[IntSelect.smelterSelectInt, 1]);
-				if (crafting.ingredientsRequired[IntSelect.smelterSelectInt] == 3)
+				smeltIngredientCountText1[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[crafting.ingredient[IntSelect.recipeSelectInt, 1]]) + "/" + Converter.Instance.GetNumberIntoString(crafting.ingredientCountRequired[IntSelect.recipeSelectInt, 1]);
+				if (crafting.ingredientsRequired[IntSelect.recipeSelectInt] == 3)
 				{
-					smeltIngredientCountText2[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[crafting.ingredient[IntSelect.recipeSelectInt, 2]]) + "/" + Converter.Instance.GetNumberIntoString(crafting.ingredientCountRequired[IntSelect.smelterSelectInt, 2]);
+					smeltIngredientCountText2[IntSelect.smelterSelectInt].text = Converter.Instance.GetNumberIntoString(homebase.resourceCount[crafting.ingredient[IntSelect.recipeSelectInt, 2]]) + "/" + Converter.Instance.GetNumberIntoString(crafting.ingredientCountRequired[IntSelect.recipeSelectInt, 2]);
 				}
 			}
 			smeltProductImage[IntSelect.smelterSelectInt].sprite = resourceSpriteArray[crafting.product[IntSelect.recipeSelectInt]];

@@ -44,6 +44,20 @@ public class SmeltingTests : GameTest
     }
 
     [Fact]
+    public void PickingARecipeShowsThatRecipesOwnIngredientCounts()
+    {
+        NewGameWithFurnace();
+        uiManager.SmeltPanelOpen();
+        Select(7, s => s.RecipeSelectIntFunction());
+        smelting.RecipeUnlock();
+        homebase.resourceCount[smelting.ingredient[7, 0]] = 5;
+        homebase.resourceCount[smelting.ingredient[7, 1]] = 1;
+        PickRecipe(0, 7, smelting.RecipeSelect);
+        Assert.Equal("5/" + smelting.ingredientCountRequired[7, 0], uiManager.smeltIngredientCountText0[0].text);
+        Assert.Equal("1/" + smelting.ingredientCountRequired[7, 1], uiManager.smeltIngredientCountText1[0].text);
+    }
+
+    [Fact]
     public void SmelterTakesTheIngredientsRunsAndAddsTheProductAndCancelGivesThemBack()
     {
         NewGameWithFurnace();
