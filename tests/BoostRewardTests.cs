@@ -9,8 +9,7 @@ public class BoostRewardTests : GameTest
 
     private void NewGameWithPlanets(int count)
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         homebase.cash += 100000;
         for (int i = 0; i < count; i++)
         {
@@ -217,8 +216,7 @@ public class BoostRewardTests : GameTest
     [Fact]
     public void DailyGiftAfterTaskFivePaysTheDayAndRefusesAnEarlyClaim()
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         Run(5.1f);
         Assert.False(uiManager.dailyGiftButtonObject.activeSelf);
 
@@ -244,8 +242,7 @@ public class BoostRewardTests : GameTest
     [Fact]
     public void DailyGiftsRunASevenDayCycleThenStartAgain()
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         Get<Tasks>().taskComplete[5] = true;
         int[] darkMatter = new int[8];
         for (int day = 1; day <= 8; day++)
@@ -271,8 +268,7 @@ public class BoostRewardTests : GameTest
     [Fact]
     public void RedeemCodePaysOnceAndUnknownCodesPayNothing()
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         var codes = Get<Codes>();
         codes.codeText.text = "3300";
         codes.CodeEnter();
@@ -292,8 +288,7 @@ public class BoostRewardTests : GameTest
     [Fact]
     public void TapjoyChecksRunAgainstTheUnconnectedServiceAndAddNoDarkMatter()
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         boosts.TapJoyReadCheck();
         Run(7);
         Assert.Equal(0, homebase.darkMatter);

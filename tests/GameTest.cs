@@ -40,6 +40,28 @@ public abstract class GameTest : IDisposable
         Scene.Load();
     }
 
+    protected void AcceptConsent()
+    {
+        homebase.GDPRCheckBoxClick();
+        homebase.GDPRAccept();
+    }
+
+    /// <summary>Taps a planet that is not bought yet: it is bought when the cash covers its price.</summary>
+    protected void Buy(int planet)
+    {
+        Select(planet, s => s.PlanetSelectIntFunction());
+        uiManager.PlanetPanelOpen();
+    }
+
+    protected static void Research(params int[] projects)
+    {
+        foreach (int project in projects)
+        {
+            Select(project, s => s.ProjectSelectIntFunction());
+            Get<Projects>().ProjectUnlock();
+        }
+    }
+
     protected static void Select(int number, Action<IntSelect> function)
     {
         Get<IntSelect>().numberSelect = number;

@@ -10,8 +10,7 @@ public class ManagerColonyRoverTests : GameTest
 
     void NewGameWithPlanets(int count)
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         homebase.cash = 1e9f;
         for (int p = 0; p < count; p++)
         {

@@ -4,12 +4,6 @@ using Xunit;
 
 public class PlanetTests : GameTest
 {
-    private void Buy(int planet)
-    {
-        Select(planet, s => s.PlanetSelectIntFunction());
-        uiManager.PlanetPanelOpen();
-    }
-
     [Fact]
     public void BuyingAPlanetTakesItsPriceShowsItsLaneAndOpensItsPanel()
     {

@@ -8,8 +8,7 @@ public class PrestigeTests : GameTest
 
     private void NewGameWithPlanet()
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         Select(0, s => s.PlanetSelectIntFunction());
         uiManager.PlanetUnlock();
         uiManager.PlanetPanelClose();
@@ -80,8 +79,7 @@ public class PrestigeTests : GameTest
     [Fact]
     public void CreditsFollowTheGalaxyValueTierTheLoungeAndTheDoubleSale()
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         int[] credits = new int[3];
         float[] values = { 9000000, 45000000, 500000000 };
         for (int i = 0; i < 3; i++)

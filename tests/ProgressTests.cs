@@ -9,12 +9,6 @@ public class ProgressTests : GameTest
     private Challenge challenge { get { return Get<Challenge>(); } }
     private Dialogue dialogue { get { return Get<Dialogue>(); } }
 
-    private void NewGame()
-    {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
-    }
-
     private void BuyPlanets(int count)
     {
         for (int i = 0; i < count; i++)
@@ -34,7 +28,7 @@ public class ProgressTests : GameTest
     [Fact]
     public void TasksShowTheirProgressAndAClaimPaysAndBringsTheNextTask()
     {
-        NewGame();
+        AcceptConsent();
         homebase.cash = 1000;
         BuyPlanets(2);
         Run(3.5f);
@@ -100,7 +94,7 @@ public class ProgressTests : GameTest
     [Fact]
     public void AchievementProgressShowsAndAClaimPaysAndRaisesTheTier()
     {
-        NewGame();
+        AcceptConsent();
         homebase.cash = 10000;
         BuyPlanets(5);
         uiManager.AchievementsPanelOpen();
@@ -152,7 +146,7 @@ public class ProgressTests : GameTest
     [Fact]
     public void ChallengeSellsTheGalaxyShowsProgressAndPaysByTierWithBadges()
     {
-        NewGame();
+        AcceptConsent();
         homebase.cash = 1000;
         BuyPlanets(1);
         challenge.ChallengeButtonTap();
@@ -223,7 +217,7 @@ public class ProgressTests : GameTest
     [Fact]
     public void TutorialLinesFollowTheFirstStepsWithoutStalling()
     {
-        NewGame();
+        AcceptConsent();
         Run(5);
         Assert.Equal(dialogue.textString[0], dialogue.dialogueText.text);
         dialogue.TextSkip();

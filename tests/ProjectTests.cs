@@ -16,8 +16,7 @@ public class ProjectTests : GameTest
     [Fact]
     public void ResearchTakesTheCostAndOpensWhatDependsOnIt()
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         Select(0, s => s.PlanetSelectIntFunction());
         uiManager.PlanetUnlock();
         uiManager.ProjectPanelOpen();

@@ -8,20 +8,13 @@ public class ResourceTests : GameTest
 
     private void NewGameWithPlanets(int count)
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         homebase.cash = 1e9f;
         for (int p = 0; p < count; p++)
         {
             Select(p, s => s.PlanetSelectIntFunction());
             uiManager.PlanetUnlock();
         }
-    }
-
-    private void Research(int project)
-    {
-        Select(project, s => s.ProjectSelectIntFunction());
-        Get<Projects>().ProjectUnlock();
     }
 
     [Fact]

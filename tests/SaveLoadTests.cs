@@ -9,21 +9,6 @@ public class SaveLoadTests : GameTest
     private string MainFile { get { return saveFolder + "/playerInfo.dat"; } }
     private string BackupFile { get { return saveFolder + "/playerInfoBackup.dat"; } }
 
-    private void Buy(int planet)
-    {
-        Select(planet, s => s.PlanetSelectIntFunction());
-        uiManager.PlanetPanelOpen();
-    }
-
-    private void Research(params int[] projects)
-    {
-        foreach (int project in projects)
-        {
-            Select(project, s => s.ProjectSelectIntFunction());
-            Get<Projects>().ProjectUnlock();
-        }
-    }
-
     /// <summary>Time away as the clock sees it: the last save and every trip date move back.</summary>
     private void Away(double seconds)
     {
@@ -40,8 +25,7 @@ public class SaveLoadTests : GameTest
     [Fact]
     public void QuitSavesEveryPartAndTheNextStartLoadsIt()
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         homebase.cash = 1000;
         Buy(0);
         Buy(1);

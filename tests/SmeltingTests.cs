@@ -9,8 +9,7 @@ public class SmeltingTests : GameTest
 
     private void NewGameWithFurnace(bool crafter = false)
     {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
+        AcceptConsent();
         Select(0, s => s.PlanetSelectIntFunction());
         uiManager.PlanetUnlock();
         Research(0);
@@ -19,12 +18,6 @@ public class SmeltingTests : GameTest
             Research(2);
         }
         homebase.cash = 1e7f;
-    }
-
-    private void Research(int project)
-    {
-        Select(project, s => s.ProjectSelectIntFunction());
-        Get<Projects>().ProjectUnlock();
     }
 
     private void BuildPrestigeRoom(int room)
