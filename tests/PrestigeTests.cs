@@ -74,6 +74,11 @@ public class PrestigeTests : GameTest
         Assert.Equal(50000100f, prestige.previousGalaxyValue[0]);
         Assert.True(prestige.prestigeRewardUnlockedBool[0]);
         Assert.Equal(2, beacon.mineBonusLevel[0]);
+
+        // The new galaxy mines at its normal rate: one mining loop, not one more per sale.
+        Buy(0);
+        Run(1);
+        Assert.Equal(planets.planetResourcePerSec[0, 0], planets.planetResourceCount[0, 0], planets.planetResourcePerSec[0, 0] * 0.15);
     }
 
     [Fact]
