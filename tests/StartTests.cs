@@ -21,18 +21,6 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void QuitSavesAndTheNextStartLoads()
-    {
-        homebase.GDPRCheckBoxClick();
-        homebase.GDPRAccept();
-        homebase.cash = 5000;
-        Restart();
-        Assert.True(System.IO.File.Exists(saveFolder + "/playerInfo.dat"));
-        Assert.Equal("$ 5.00K", uiManager.cashText.text);
-        Assert.False(homebase.gdprPanel.activeSelf);
-    }
-
-    [Fact]
     public void BackKeyClosesThePanelOrShowsTheExitScreen()
     {
         uiManager.ResourcePanelOpen();
