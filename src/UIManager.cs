@@ -570,6 +570,7 @@ public class UIManager : MonoBehaviour
 		}
 		sounds.Sound2();
 		CashUpdate();
+		dialogue.Tutorial4();
 
 		homebase.resourceSoldTotal[IntSelect.resourceSelectInt] += resourceSliderAmount;
 		homebase.resourceSoldThisGalaxy[IntSelect.resourceSelectInt] += resourceSliderAmount;
@@ -1121,6 +1122,7 @@ public class UIManager : MonoBehaviour
 			}
 			else if (homebase.cash >= planets.planetUnlockPrice[IntSelect.planetSelectInt])
 			{
+				dialogue.Tutorial2();
 				PlanetUnlock();
 			}
 		}
@@ -1497,6 +1499,7 @@ public class UIManager : MonoBehaviour
 		else
 		{
 
+			dialogue.Tutorial3();
 			CloseAll();
 			sounds.Sound0();
 			bottomBarButtonImage[0].sprite = bottomBarActiveButtonSprite;

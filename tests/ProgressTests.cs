@@ -224,9 +224,10 @@ public class ProgressTests : GameTest
         Run(5);
         Assert.Equal(dialogue.textString[1], dialogue.dialogueText.text);
 
-        Select(0, s => s.PlanetSelectIntFunction());
-        dialogue.Tutorial2();
-        uiManager.PlanetPanelOpen();
+        Assert.False(uiManager.homePlanetButton.interactable);
+        Buy(0);
+        Assert.True(uiManager.homePlanetButton.interactable);
+        Assert.True(uiManager.bottomBarButton[0].interactable);
         Run(5);
         Assert.Equal(dialogue.textString[2], dialogue.dialogueText.text);
         Run(14);
@@ -238,11 +239,15 @@ public class ProgressTests : GameTest
 
         uiManager.PlanetPanelClose();
         uiManager.ResourcePanelOpen();
-        dialogue.Tutorial3();
         Run(8);
         Assert.Equal(dialogue.textString[5], dialogue.dialogueText.text);
-        dialogue.Tutorial4();
-        Run(9);
+        Select(0, s => s.ResourceSelectIntFunction());
+        uiManager.ResourcePanelColorSelect();
+        uiManager.resourceSlider.value = 1;
+        uiManager.SellResources();
+        Run(3);
+        Assert.Equal(dialogue.textString[6], dialogue.dialogueText.text);
+        Run(6);
         Assert.False(dialogue.dialogueBox.activeSelf);
 
         // A line queued later plays once the box is free.
