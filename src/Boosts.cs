@@ -437,14 +437,18 @@ public class Boosts : MonoBehaviour
     {
         if (planetBoostActive)
         {
-            // On load, a boost still inside its 5 minutes gets its multipliers back and its timer
-            // restarted; one that ran out while closed is flagged for a partial calculation
-            // instead.
+            // On load, a boost still inside its 5 minutes gets its multipliers back, its planet
+            // recalculated and its timer restarted; one that ran out while closed is flagged for
+            // a partial calculation instead.
             if (DateTime.Now < planetBoostStartDate.AddSeconds(300))
             {
                 boostMiningSpeedBonus[planetBoostedInt] = 10;
                 boostShipSpeedBonus[planetBoostedInt] = 5;
                 boostCargoBonus[planetBoostedInt] = 5;
+                planetBoostTempInt = IntSelect.planetSelectInt;
+                IntSelect.planetSelectInt = planetBoostedInt;
+                planets.SinglePlanetCalc();
+                IntSelect.planetSelectInt = planetBoostTempInt;
                 StartCoroutine("PlanetBoostFunction");
             }
             else

@@ -91,7 +91,7 @@ public class Colonize : MonoBehaviour
         // Do this to unlock up to current best unlocked planet
         if (projects.projectUnlockedBool[21])
         {
-            for (int i = 0; i < planets.bestPlanetUnlocked; i++)
+            for (int i = 0; i <= planets.bestPlanetUnlocked; i++)
             {
                 p = i;
 

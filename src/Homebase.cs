@@ -420,7 +420,7 @@ public class Homebase : MonoBehaviour
     /// </summary>
     public void ResourceBalanceCalc( ) {
 
-        for (int i = 0; i < planetsUnlocked; i++)
+        for (int i = 0; i <= planets.bestPlanetUnlocked; i++)
         {
             // A planet only delivers cargo if at least one full trip fits into the closed time.
             // Shorter absences only grow the planet's own stockpile, in the second loop below.
@@ -510,7 +510,7 @@ public class Homebase : MonoBehaviour
             }
         }
 
-        for (int i = 0; i < planetsUnlocked; i++)
+        for (int i = 0; i <= planets.bestPlanetUnlocked; i++)
         {
             if (planets.planetUnlocked[i])
             {

@@ -1526,13 +1526,13 @@ public class SaveLoad : MonoBehaviour
 
         //Planet Upgrades
         homebase.startPackAdvertisementObject.SetActive(false);
-        // From planet 4 up, unlocked planets are hidden as well as reset. Planets 0 to 3 are
-        // handled by the next loop and stay visible.
+        // From planet 4 up, every planet is hidden and the unlocked ones are reset. Planets 0 to 3
+        // are handled by the next loop and stay visible.
         for (int i = 4; i < planets.miningSpeedLevel.Length; i++)
         {
+            uiManager.planetObject[i].SetActive(false);
             if(planets.planetUnlocked[i])
             {
-                uiManager.planetObject[i].SetActive(false);
                 spaceships.shipSliderObject[i].SetActive(false);
                 planets.miningSpeedLevel[i] = 1;
                 planets.speedLevel[i] = 1;
@@ -1563,6 +1563,11 @@ public class SaveLoad : MonoBehaviour
             planets.planetResourceCount[i, 0] = 0;
             planets.planetResourceCount[i, 1] = 0;
             planets.planetResourceCount[i, 2] = 0;
+            // Ore already on a ship is dropped with the galaxy, and the next trip picks up again.
+            planets.resourceCountOnShip[i, 0] = 0;
+            planets.resourceCountOnShip[i, 1] = 0;
+            planets.resourceCountOnShip[i, 2] = 0;
+            planets.resourcesPickedUpBool[i] = false;
         }
 
         for (int i = 0; i < 3; i++)
@@ -1928,6 +1933,11 @@ public class SaveLoad : MonoBehaviour
             planets.planetResourceCount[i, 0] = 0;
             planets.planetResourceCount[i, 1] = 0;
             planets.planetResourceCount[i, 2] = 0;
+            // Ore already on a ship is dropped with the galaxy, and the next trip picks up again.
+            planets.resourceCountOnShip[i, 0] = 0;
+            planets.resourceCountOnShip[i, 1] = 0;
+            planets.resourceCountOnShip[i, 2] = 0;
+            planets.resourcesPickedUpBool[i] = false;
         }
         
         for (int i = 0; i < 3; i++)

@@ -48,6 +48,13 @@ public static class Scene
             }
         }
         Get<UIManager>().cashCounter = Get<CashCounter>().gameObject;
+        // The consent's accept button waits for the tick; the first four planets are always shown.
+        Get<Homebase>().gdprAcceptButton.interactable = false;
+        for (int i = 0; i < 4; i++)
+        {
+            Get<UIManager>().planetObject[i].SetActive(true);
+            Get<UIManager>().planetUnlockPriceObject[i].SetActive(true);
+        }
 
         var first = new MonoBehaviour[] { Get<Converter>(), Get<UnityAnalytic>() };
         PlayerLoop.Awake(first.Concat(Components.Values.Except(first)));

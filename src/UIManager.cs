@@ -1193,6 +1193,7 @@ public class UIManager : MonoBehaviour
 		// These planet calls read and write shared selection state, so planets.l must be set
 		// before RestartTrip.
 		planets.ChangeBeginningTimerAdjustment();
+		planets.AllPlanetCalcs();
 
 		planets.SinglePlanetCalc();
 		planets.l = IntSelect.planetSelectInt;

@@ -65,6 +65,10 @@ public class BoostRewardTests : GameTest
         Assert.True(uiManager.planetBoostTimeTextObject.activeSelf);
         Assert.StartsWith("4m ", uiManager.planetBoostTimerText.text);
         Assert.False(uiManager.boostButton[2].interactable);
+
+        // A boost still running at the next start is back on its planet.
+        Restart();
+        Assert.Equal(8f, planets.miningSpeed[0], 4);
     }
 
     [Fact]

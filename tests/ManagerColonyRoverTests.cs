@@ -188,6 +188,28 @@ public class ManagerColonyRoverTests : GameTest
     }
 
     [Fact]
+    public void ColonyOfTheBestPlanetKeepsItsLevelOverARestartWithThreeRequestsOpen()
+    {
+        NewGameWithPlanets(4);
+        Research(15, 21);
+        foreach (int p in new[] { 3, 0, 1, 2 })
+        {
+            Select(p, s => s.PlanetSelectIntFunction());
+            planets.MiningSpeedUpgrade();
+            planets.MiningSpeedUpgrade();
+            if (p == 3)
+            {
+                colonize.ColonyUpgradeButtonFunction();
+                colonize.ColonyMineUpgrade();
+            }
+        }
+        Assert.Equal(3, colonize.colonizeAvailableRequests);
+
+        Restart();
+        Assert.Equal(1, colonize.planetColonyLevel[3]);
+    }
+
+    [Fact]
     public void ColonyRequestSizeFollowsThePlanetUpgradeCost()
     {
         NewGameWithPlanets(1);

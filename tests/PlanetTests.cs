@@ -54,7 +54,11 @@ public class PlanetTests : GameTest
     {
         homebase.cash = 1e6f;
         Buy(0);
+        float ratePerGameSpeed = planets.miningSpeed[0] / planets.gameSpeed;
         Buy(4);
+        // Each purchase lowers the game speed, for the planets already bought too.
+        Assert.Equal(2.8f, planets.gameSpeed);
+        Assert.Equal(ratePerGameSpeed, planets.miningSpeed[0] / planets.gameSpeed, 4);
         Select(19, s => s.ProjectSelectIntFunction());
         Get<Projects>().ProjectUnlock(); // ship speed research recalculates every planet
 

@@ -54,6 +54,8 @@ public class PrestigeTests : GameTest
         prestige.prestigeRewardLevel[0] = 1;
         beacon.mineBonusLevel[0] = 2;
         homebase.cash = 50000000;
+        planets.resourceCountOnShip[0, 0] = 4;
+        planets.resourcesPickedUpBool[0] = true;
 
         uiManager.PrestigePanelOpen();
         Run(0.1f);
@@ -70,6 +72,8 @@ public class PrestigeTests : GameTest
         Assert.False(uiManager.prestigePanel.activeSelf);
         Assert.Equal(180f, homebase.cash);
         Assert.False(planets.planetUnlocked[0]);
+        Assert.Equal(0, planets.resourceCountOnShip[0, 0]);
+        Assert.False(planets.resourcesPickedUpBool[0]);
         Assert.Equal(1, prestige.galaxiesSold);
         Assert.Equal(50000100f, prestige.previousGalaxyValue[0]);
         Assert.True(prestige.prestigeRewardUnlockedBool[0]);

@@ -16,6 +16,7 @@ public class SaveLoadTests : GameTest
         saveLoad.oldDate = saveLoad.oldDate.AddSeconds(-seconds);
         for (int p = 0; p <= planets.bestPlanetUnlocked; p++)
         {
+            if (!planets.planetUnlocked[p]) continue;
             planets.tripStartDate[p] = planets.tripStartDate[p].AddSeconds(-seconds);
             planets.tripEndDate[p] = planets.tripEndDate[p].AddSeconds(-seconds);
         }
@@ -131,15 +132,16 @@ public class SaveLoadTests : GameTest
     {
         homebase.cash = 1000;
         Buy(0);
-        Buy(1);
+        Buy(2); // planet 1 is skipped: the planet past the gap is credited too
         planets.tripEndDate[0] = DateTime.Now.AddSeconds(5);
-        planets.tripEndDate[1] = DateTime.Now.AddSeconds(0.5);
+        planets.tripEndDate[2] = DateTime.Now.AddSeconds(0.5);
         PlayerLoop.Frame(0.01f);
         DateTime planet0End = planets.tripEndDate[0].AddSeconds(-2);
 
         Away(2);
-        Assert.True(planets.tripEndDate[1] > DateTime.Now.AddSeconds(-0.5));
+        Assert.True(planets.tripEndDate[2] > DateTime.Now.AddSeconds(-0.5));
         Assert.Equal(planet0End, planets.tripEndDate[0]);
+        Assert.True(homebase.resourceCount[1] > 0); // of the planets bought, only planet 2 mines it
     }
 
     [Fact]
@@ -162,9 +164,11 @@ public class SaveLoadTests : GameTest
         homebase.cash = 1000;
         Buy(0);
         Buy(1);
-        Research(19);
+        Research(1, 19);
         Run(31, 1f);
         Assert.True(File.Exists(BackupFile));
+        planets.resourceCountOnShip[0, 0] = 4;
+        planets.resourcesPickedUpBool[0] = true;
 
         uiManager.ResetPanelOpen();
         Assert.True(uiManager.resetPanel.activeSelf);
@@ -177,6 +181,10 @@ public class SaveLoadTests : GameTest
         Assert.False(Get<Spaceships>().shipSliderObject[1].activeSelf);
         Assert.False(Get<Projects>().projectUnlockedBool[19]);
         Assert.Equal(1, planets.speedLevel[1]);
+        Assert.True(uiManager.planetObject[0].activeSelf);
+        Assert.False(uiManager.planetObject[4].activeSelf);
+        Assert.Equal(0, planets.resourceCountOnShip[0, 0]);
+        Assert.False(planets.resourcesPickedUpBool[0]);
 
         // One mining loop, not one more per reset.
         Buy(0);

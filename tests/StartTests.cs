@@ -8,6 +8,8 @@ public class StartTests : GameTest
     {
         Assert.Equal("$ 180", uiManager.cashText.text);
         Assert.True(homebase.gdprPanel.activeSelf);
+        Assert.False(homebase.gdprAcceptButton.interactable);
+        Assert.True(uiManager.planetObject[3].activeSelf);
 
         homebase.GDPRCheckBoxClick();
         homebase.GDPRCheckBoxClick();
