@@ -994,13 +994,18 @@ public class Managers : MonoBehaviour {
             // An active manager's planet is freed through managerPlanetInt before the ownership is
             // removed.
             planets.managerAssignedBool[managerPlanetInt[IntSelect.managerSelectInt]] = false;
+            uiManager.managerAssignedSpaceIconObject[managerPlanetInt[IntSelect.managerSelectInt]].SetActive(false);
         }
 
         managerOwnedBool[IntSelect.managerSelectInt] = false;
         managerActiveBool[IntSelect.managerSelectInt] = false;
-        // Only the counter changes here. Global buffs and planet stats are not recalculated in
-        // this method.
         managersOwned--;
+        // As in ManagerUnassign, the global buffs and the planets are recalculated without the
+        // manager.
+        CalculateManagerGlobalBuffs();
+        planets.AllPlanetCalcs();
+        planets.CalculateAllSecondsToCompleteTrips();
+        planets.PlanetMaxSpeedCheckAll();
 
         uiManager.ManagerDiscardClose();
 

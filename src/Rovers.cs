@@ -550,7 +550,7 @@ public class Rovers : MonoBehaviour
                 }
             }
         }
-        if (roverRewardReady[0])
+        if (System.Array.IndexOf(roverRewardReady, true, 0, roversUnlocked) >= 0)
         {
             roverTopRightRedDotObject.SetActive(true);
         }

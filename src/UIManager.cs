@@ -472,6 +472,12 @@ public class UIManager : MonoBehaviour
 			resourcePanelAlloyButtonText.color = greyInactiveTextColor;
 			bottomBarButton[1].interactable = false;
 		}
+		// The asteroid miner (project 3) opens the alloy tab too.
+		if (projects.projectUnlockedBool[3])
+		{
+			resourcePanelAlloyButton.interactable = true;
+			resourcePanelAlloyButtonText.color = whiteColor;
+		}
 
 		if (projects.projectUnlockedBool[2])
 		{
@@ -4118,9 +4124,6 @@ public class UIManager : MonoBehaviour
 		managerPanelRecruitButtonObject.SetActive(false);
 		managerPanelSlotsObject.SetActive(false);
 
-		// The rules text and top tile use managerSelectInt, while the discard list filters by
-		// managerPromoteSelectInt. AssignedManagerPromotePanelOpen sets only
-		// managerPromoteSelectInt, so the two can point at different managers.
 		managerPromoteDiscardRulesText.text = "解雇其他管理者—等级. " + managers.managerLevel[IntSelect.managerSelectInt] + "晋升明星管理者—" + managers.managerName[IntSelect.managerSelectInt];
 		managerAssignedTile.SetActive(true);
 		managerAssignedNameText.text = managers.managerName[IntSelect.managerSelectInt];
@@ -4244,7 +4247,7 @@ public class UIManager : MonoBehaviour
 	public void AssignedManagerPromotePanelOpen()
 	{
 		sounds.Sound0();
-		IntSelect.managerPromoteSelectInt = planets.managerAssignedInt[IntSelect.planetSelectInt];
+		IntSelect.managerSelectInt = planets.managerAssignedInt[IntSelect.planetSelectInt];
 		ManagerPromotePanelOpen();
 	}
 

@@ -66,11 +66,22 @@ public class ManagerColonyRoverTests : GameTest
         Assert.Equal(0, homebase.darkMatter);
         Assert.Equal("空位: 2 / 2", uiManager.managerSlotsText.text);
 
-        managers.ManagerDetailOpenFromAssignedManager();
+        // Promote from the planet's manager strip picks that planet's manager, not the last one viewed.
+        Select(0, s => s.ManagerSelectIntFunction());
+        uiManager.AssignedManagerPromotePanelOpen();
+        Assert.Equal(managers.managerName[planets.managerAssignedInt[1]], uiManager.managerAssignedNameText.text);
+        Assert.Equal(planets.managerAssignedInt[1], IntSelect.managerPromoteSelectInt);
+        uiManager.ManagerPromotePanelClose();
+
+        // Discarding planet 0's manager from the list (planet 1 still picked) frees planet 0.
+        Select(0, s => s.ManagerSelectIntFunction());
+        uiManager.ManagerDetailPanelOpen();
         uiManager.ManagerDiscardOpen();
         managers.DiscardManager();
-        Assert.False(planets.managerAssignedBool[1]);
-        Assert.True(planets.managerAssignedBool[0]);
+        Assert.False(planets.managerAssignedBool[0]);
+        Assert.True(planets.managerAssignedBool[1]);
+        Assert.False(uiManager.managerAssignedSpaceIconObject[0].activeSelf);
+        Assert.Equal(rate, planets.miningSpeedVisible[0], 0.001);
 
         homebase.darkMatter = 100;
         uiManager.ManagerSlotPanelOpen();
@@ -246,6 +257,7 @@ public class ManagerColonyRoverTests : GameTest
         rovers.roverScanStartTime[1] = rovers.roverScanStartTime[1].AddSeconds(-rovers.roverTimeRequired[1] - 1);
         Run(1.1f);
         Assert.True(rovers.roverRewardReady[1]);
+        Assert.True(rovers.roverTopRightRedDotObject.activeSelf);
         Assert.Equal("扫描完成", rovers.roverTimeRemainingText[1].text);
 
         rovers.ScanCompleteButton();

@@ -42,6 +42,8 @@ public class ProjectTests : GameTest
         Assert.True(projects.projectUnlockedBool[3]);
         Assert.False(uiManager.projectDetailPanel.activeSelf);
         Assert.False(uiManager.projectButtonCover[0].activeSelf);
+        Restart(); // project 3 alone keeps the alloy tab open
+        Assert.True(uiManager.resourcePanelAlloyButton.interactable);
 
         Research(0);
         Assert.Equal(1, Get<Smelting>().smeltersUnlocked);
