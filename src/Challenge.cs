@@ -362,11 +362,7 @@ public class Challenge : MonoBehaviour {
 		progressTimeRemainingText.text = "时间到!";
 		ChallengeProgressPanelClose ();
 		StarPanelOpen ();
-		// Tier 0 has no badges, so BadgesPick is skipped. The coroutine that shows the empty
-		// message therefore does not start either.
-		if (currentChallengeTier > 0) {
-			BadgesPick ();
-		}
+		BadgesPick ();
 		lastChallengeFinishedTime = DateTime.Now;
 	}
 

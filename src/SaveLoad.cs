@@ -319,6 +319,7 @@ public class SaveLoad : MonoBehaviour
         //Extra
         public bool[] codeUsedBool = new bool[80];
         public bool batterySaverBool;
+        public bool ratedGameBool;
         public bool gdprAcceptBool;
         public bool googlePlayNoAutoSignIn;
     }
@@ -870,6 +871,7 @@ public class SaveLoad : MonoBehaviour
 
             //Extra
             data.batterySaverBool = homebase.batterySaverBool;
+            data.ratedGameBool = homebase.ratedGameBool;
 
             // Serialization uses the whole PlayerData graph. Only types the binder allows can be
             // read back.
@@ -1381,6 +1383,7 @@ public class SaveLoad : MonoBehaviour
 
             //Extra
             homebase.batterySaverBool = data.batterySaverBool;
+            homebase.ratedGameBool = data.ratedGameBool;
 
             // Planet stats are computed and mining started after every component is restored, so
             // boosts, managers, colonies and beacon levels all apply.
@@ -1822,6 +1825,7 @@ public class SaveLoad : MonoBehaviour
         achievements.googlePlayNoAutoSignIn = false;
 
         //Extra
+        homebase.ratedGameBool = false;
         if(homebase.batterySaverBool == true)
         {
             homebase.batterySaverBool = false;

@@ -2684,7 +2684,7 @@ public class UIManager : MonoBehaviour
 
 	public void ClickieZooLink()
 	{
-		if (Application.platform == RuntimePlatform.IPhonePlayer)
+		if (Application.platform == RuntimePlatform.Android)
 		{
 			Application.OpenURL("market://details?id=com.DorlaNex.IdleZooTycoon");
 		}

@@ -1,5 +1,5 @@
 // Stand-in for the device's local push-notification service: not rebuilt; nothing is shown.
-// Scheduled notifications are only kept in a list, so a test can read them.
+// Scheduled notifications are kept in a list, so a test can read them, and logged.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -24,8 +24,13 @@ namespace DeviceNotifications
         public static void Schedule(DateTime time, string title, string text)
         {
             scheduled.Add(new ScheduledNotification { time = time, title = title, text = text });
+            UnityEngine.Debug.Log("Notification scheduled: " + time.ToString("yyyy-MM-dd HH:mm:ss") + " " + title);
         }
 
-        public static void CancelAll() { scheduled.Clear(); }
+        public static void CancelAll()
+        {
+            scheduled.Clear();
+            UnityEngine.Debug.Log("Notifications cancelled");
+        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity Analytics service (UnityEngine.Analytics), not rebuilt: events are
-// accepted and sent nowhere.
+// accepted, logged and sent nowhere.
 using System.Collections.Generic;
 
 namespace UnityEngine.Analytics
@@ -10,6 +10,7 @@ namespace UnityEngine.Analytics
     {
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
+            Debug.Log("Analytics: " + customEventName + " " + string.Join(", ", eventData));
             return AnalyticsResult.Ok;
         }
     }

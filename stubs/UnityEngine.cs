@@ -241,10 +241,14 @@ namespace UnityEngine
         private static int frameCount;
         public static readonly List<Exception> Errors = new List<Exception>();
 
-        /// <summary>Drops the current scene: its behaviours are destroyed and their coroutines end.</summary>
+        /// <summary>Drops the current scene: its behaviours get OnDisable, are destroyed and their coroutines end.</summary>
         public static void NewScene()
         {
-            foreach (var behaviour in behaviours) behaviour.destroyed = true;
+            foreach (var behaviour in behaviours)
+            {
+                Call(behaviour, "OnDisable");
+                behaviour.destroyed = true;
+            }
             behaviours.Clear();
             started.Clear();
             routines.Clear();

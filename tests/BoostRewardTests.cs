@@ -290,12 +290,17 @@ public class BoostRewardTests : GameTest
     }
 
     [Fact]
-    public void TapjoyChecksRunAgainstTheUnconnectedServiceAndAddNoDarkMatter()
+    public void TapjoyPollCreditsTheOfferWallBalanceOnce()
     {
         AcceptConsent();
         boosts.TapJoyReadCheck();
-        Run(7);
+        Run(3.5f);
         Assert.Equal(0, homebase.darkMatter);
-        Assert.Equal("0", uiManager.darkMatterText.text);
+
+        TapjoyUnity.Tapjoy.balance = 25;
+        Run(7);
+        Assert.Equal(25, homebase.darkMatter);
+        Assert.Equal("25", uiManager.darkMatterText.text);
+        Assert.Equal(0, TapjoyUnity.Tapjoy.balance);
     }
 }

@@ -186,6 +186,14 @@ public class ProgressTests : GameTest
     [Fact]
     public void ChallengeTierFollowsTheValueAtTheEndAndTheCooldownHolds()
     {
+        // An end at tier 0 earns no badges and says so.
+        challenge.CalculateChallengeReward();
+        Assert.Equal(0, challenge.currentChallengeTier);
+        challenge.RewardCollect();
+        Run(0.5f);
+        Assert.True(challenge.starPanel.activeSelf);
+        Assert.True(challenge.starPanelNoResourceStarsTextObject.activeSelf);
+
         homebase.cash = 3.5e9f;
         challenge.CalculateChallengeReward();
         Assert.Equal(4, challenge.currentChallengeTier);

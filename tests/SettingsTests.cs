@@ -44,6 +44,7 @@ public class SettingsTests : GameTest
             uiManager.ClickieZooLink();
             uiManager.TimWebsiteLink();
             Assert.Equal(5, opened.Count);
+            Assert.StartsWith("market:", opened[3]); // the store link on Android opens the store app
 
             homebase.RateGamePanelFunctionStart();
             Run(7.1f);
@@ -58,6 +59,7 @@ public class SettingsTests : GameTest
             Assert.Equal(6, opened.Count);
 
             Restart();
+            Assert.True(homebase.ratedGameBool);
             Assert.True(sounds.soundPlayer.mute);
             Assert.False(uiManager.soundMuteToggle.isOn);
             Assert.Equal(30, Application.targetFrameRate);
@@ -67,6 +69,8 @@ public class SettingsTests : GameTest
             homebase.ChangeFrameRate();
             Assert.False(sounds.soundPlayer.mute);
             Assert.Equal(60, Application.targetFrameRate);
+            saveLoad.Reset();
+            Assert.False(homebase.ratedGameBool);
         }
         finally
         {
