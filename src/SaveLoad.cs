@@ -884,9 +884,11 @@ public class SaveLoad : MonoBehaviour
         }
         catch
         {
-            // Any failure shows the save error panel. The file is closed but not restored.
+            // Any failure shows the save error panel. The file is closed but not restored, and the
+            // next save goes to the main file again.
             saveErrorPanel.SetActive(true);
             file.Close();
+            ChangeSaveLocationToNormal();
         }
     }
 
@@ -1199,6 +1201,24 @@ public class SaveLoad : MonoBehaviour
             asteroid.asteroidsMined = data.asteroidsMined;
             asteroid.nextAsteroidSpawnDate = data.nextAsteroidSpawnDate;
 
+            //Shipments
+            for (int j = 0; j < 3; j++)
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    shipments.ingredient[j, i] = data.ingredient[j, i];
+                    shipments.ingredientCountRequired[j, i] = data.ingredientCountRequired[j, i];
+                }
+                shipments.rawResourcesValue[j] = data.rawResourcesValue[j];
+                shipments.shipmentValue[j] = data.shipmentValue[j];
+                shipments.shipmentAvailable[j] = data.shipmentAvailable[j];
+                shipments.shipmentUnlocked[j] = data.shipmentUnlocked[j];
+                shipments.shipmentBonus[j] = data.shipmentBonus[j];
+                shipments.nextShipmentAvailableDate[j] = data.nextShipmentAvailableDate[j];
+            }
+            shipments.shipmentsCompleted = data.shipmentsCompleted;
+            shipments.cashEarnedFromShipments = data.cashEarnedFromShipments;
+
             //Achievements
             for (int i = 0; i < achievements.achievementTier.Length; i++)
             {
@@ -1426,12 +1446,15 @@ public class SaveLoad : MonoBehaviour
             //For backup save on public test late July
             if(loadingBackupBool == false)
             {
-                // With no backup file present, nothing is shown. The loading screen stays up and
-                // no Reset runs.
+                // With no backup file present, a new game starts, as when no save file exists.
                 if (File.Exists(Application.persistentDataPath + "/playerInfoBackup.dat"))
                 {
                     LoadBackupSave();
                     Debug.Log("About to Load Backup Save From Error");
+                }
+                else
+                {
+                    Reset();
                 }
             }
             else
@@ -1523,6 +1546,12 @@ public class SaveLoad : MonoBehaviour
             homebase.resourceSoldValueTotal[i] = 0;
             homebase.resourceSoldValueThisGalaxy[i] = 0;
         }
+        homebase.oresSoldValueTotal = 0;
+        homebase.alloysSoldValueTotal = 0;
+        homebase.itemsSoldValueTotal = 0;
+        homebase.oresSoldValueTotalThisGalaxy = 0;
+        homebase.alloysSoldValueTotalThisGalaxy = 0;
+        homebase.itemsSoldValueTotalThisGalaxy = 0;
         homebase.HomebaseInitialization();
 
         uiManager.DisableResourceTiles();
@@ -2163,11 +2192,11 @@ public class SaveLoad : MonoBehaviour
                 // away, 100 s left on the current trip, 300 s per trip gives floor((1000 - 100) /
                 // 300) + 1 = 3 + 1 = 4 shipments.
                 idleNumberOfPlanetShipments[i] = Mathf.Floor((secondsSinceClose - (float)planets.timespanToCompleteTripCurrent[i].TotalSeconds) / planets.secondsToCompleteTripTotal[i]) + 1; // The +1 is since there will be one shipment arriving when the currentTimer is < seconds since close
-                // Leftover seconds into the trip in progress. Example: 1000 % 300 = 100 s. This
-                // uses the whole time away, not the time after the current trip finishes.
-                idleNumberOfPlanetShipmentsRemainder[i] = secondsSinceClose % planets.secondsToCompleteTripTotal[i];
-                // Fraction of a trip already done, from 0 up to but not including 1. Example: 100
-                // / 300 ≈ 0.33.
+                // Seconds still to go on the trip in progress, counted from when the current trip
+                // finished. Example: 300 - (1000 - 100) % 300 = 300 s, a trip that starts now.
+                idleNumberOfPlanetShipmentsRemainder[i] = planets.secondsToCompleteTripTotal[i] - (secondsSinceClose - (float)planets.timespanToCompleteTripCurrent[i].TotalSeconds) % planets.secondsToCompleteTripTotal[i];
+                // Fraction of the trip in progress still to go, above 0 up to 1, as StartTrips
+                // reads it. Example: 300 / 300 = 1.
                 idleProgressRemainder[i] = idleNumberOfPlanetShipmentsRemainder[i] / planets.secondsToCompleteTripTotal[i];
 
             }

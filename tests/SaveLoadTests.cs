@@ -37,6 +37,8 @@ public class SaveLoadTests : GameTest
         Run(31, 1f);
         Assert.True(File.Exists(BackupFile));
         planets.planetResourceCount[1, 1] = 42;
+        Get<Projects>().Shipments2Unlock();
+        Get<Shipments>().shipmentsCompleted = 3;
 
         Restart();
         Assert.Equal("$ 690", uiManager.cashText.text);
@@ -46,6 +48,8 @@ public class SaveLoadTests : GameTest
         Assert.Equal(1, planets.planetResourcePriority1[1]);
         Assert.Equal(42, planets.planetResourceCount[1, 1], 0.5);
         Assert.True(Get<Projects>().projectUnlockedBool[19]);
+        Assert.True(Get<Shipments>().shipmentUnlocked[1]);
+        Assert.Equal(3, Get<Shipments>().shipmentsCompleted);
         Assert.True(Get<Music>().musicMutedBool);
         Assert.False(uiManager.musicMuteToggle.isOn);
         Assert.False(homebase.gdprPanel.activeSelf);
@@ -73,6 +77,14 @@ public class SaveLoadTests : GameTest
         File.WriteAllText(BackupFile, "broken");
         Scene.Load();
         Assert.True(saveLoad.loadErrorPanel.activeSelf);
+
+        // With no backup, an unreadable main file starts a new game.
+        PlayerLoop.SendApplicationQuit();
+        File.WriteAllText(MainFile, "broken");
+        File.Delete(BackupFile);
+        Scene.Load();
+        Assert.Equal("$ 180", uiManager.cashText.text);
+        Assert.True(homebase.gdprPanel.activeSelf);
     }
 
     [Fact]
@@ -140,6 +152,8 @@ public class SaveLoadTests : GameTest
 
         Away(2);
         Assert.True(planets.tripEndDate[2] > DateTime.Now.AddSeconds(-0.5));
+        // Planet 2's trip ended 0.5 s into the 2 s away: the next one has run 1.5 s.
+        Assert.Equal(planets.secondsToCompleteTripTotal[2] - 1.5, (planets.tripEndDate[2] - DateTime.Now).TotalSeconds, 0.1);
         Assert.Equal(planet0End, planets.tripEndDate[0]);
         Assert.True(homebase.resourceCount[1] > 0); // of the planets bought, only planet 2 mines it
     }
