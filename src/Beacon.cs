@@ -186,8 +186,8 @@ public class Beacon : MonoBehaviour {
         // Planets are recomputed after the bonuses so the new multipliers apply immediately.
         planets.AllPlanetCalcs();
 
-        // The coroutine reads the selection after its delays, so changing the selection within 1.7
-        // s recolours a different text.
+        // The coroutine keeps the selection made for this upgrade, so a later selection does not
+        // change which text it recolours.
         StartCoroutine("TextColorChangeFunction");
 
     }
@@ -383,7 +383,7 @@ public class Beacon : MonoBehaviour {
     public void CalculateUpgradeCosts() {
 
         for (int i = 0; i <= maxClusterUnlocked; i++) {
-            // Levels 0 to 4 cost 4, 8, 12, 16 and 20. From level 5 the cost rises roughly by 5 per
+            // Levels 0 to 4 cost 4, 8, 12, 16 and 20. From level 5 the cost rises by 5 per
             // level: level 5 costs 25 and level 20 costs 100. At level 25 or above the stored cost
             // is left unchanged and the panel shows Max.
             if (clusterLevel[i] < 5) {
@@ -444,10 +444,10 @@ public class Beacon : MonoBehaviour {
                 clusterUpgradeCost[i] = 110;
             }
             else if (clusterLevel[i] == 23) {
-                clusterUpgradeCost[i] = 110;
+                clusterUpgradeCost[i] = 115;
             }
             else if (clusterLevel[i] == 24) {
-                clusterUpgradeCost[i] = 115;
+                clusterUpgradeCost[i] = 120;
             }
         }
 
@@ -455,10 +455,10 @@ public class Beacon : MonoBehaviour {
 
     public void CalculateMaxCluster() {
 
-        // The first test uses bestPlanetUnlocked and the rest use bestPlanetUnlockedEver. The
+        // Every test uses bestPlanetUnlockedEver, so clusters stay open after a sale. The
         // mapping matches the bonus clusters: planets 4 to 6 open cluster 1, and so on. A value of
         // 60 or more leaves the previous result unchanged.
-        if (planets.bestPlanetUnlocked < 4) {
+        if (planets.bestPlanetUnlockedEver < 4) {
             maxClusterUnlocked = 0;
         }
         else if(planets.bestPlanetUnlockedEver >= 4 && planets.bestPlanetUnlockedEver < 7) {
@@ -531,28 +531,30 @@ public class Beacon : MonoBehaviour {
 
         // The upgraded bonus text turns green after 0.7 s, stays for 1 s, then returns to the
         // enabled colour.
+        int cluster = IntSelect.beaconSelectInt;
+        int bonus = IntSelect.beaconUpgradeSelectInt;
         yield return new WaitForSeconds(0.7f);
 
-        if (IntSelect.beaconUpgradeSelectInt == 0) {
-            mineBonusText[IntSelect.beaconSelectInt].color = uiManager.greenColor;
+        if (bonus == 0) {
+            mineBonusText[cluster].color = uiManager.greenColor;
         }
-        else if (IntSelect.beaconUpgradeSelectInt == 1) {
-            speedBonusText[IntSelect.beaconSelectInt].color = uiManager.greenColor;
+        else if (bonus == 1) {
+            speedBonusText[cluster].color = uiManager.greenColor;
         }
         else {
-            cargoBonusText[IntSelect.beaconSelectInt].color = uiManager.greenColor;
+            cargoBonusText[cluster].color = uiManager.greenColor;
         }
 
         yield return new WaitForSeconds(1f);
 
-        if (IntSelect.beaconUpgradeSelectInt == 0) {
-            mineBonusText[IntSelect.beaconSelectInt].color = uiManager.planetUpgradeButtonEnabledColor;
+        if (bonus == 0) {
+            mineBonusText[cluster].color = uiManager.planetUpgradeButtonEnabledColor;
         }
-        else if (IntSelect.beaconUpgradeSelectInt == 1) {
-            speedBonusText[IntSelect.beaconSelectInt].color = uiManager.planetUpgradeButtonEnabledColor;
+        else if (bonus == 1) {
+            speedBonusText[cluster].color = uiManager.planetUpgradeButtonEnabledColor;
         }
         else {
-            cargoBonusText[IntSelect.beaconSelectInt].color = uiManager.planetUpgradeButtonEnabledColor;
+            cargoBonusText[cluster].color = uiManager.planetUpgradeButtonEnabledColor;
         }
 
     }
@@ -570,6 +572,7 @@ public class Beacon : MonoBehaviour {
         yield return new WaitForSeconds(1);
 
         tokenAnimationObject.SetActive(true);
+        tokenAnimationImage.CrossFadeAlpha(1, 0f, false);
 
         yield return new WaitForSeconds(1f);
         tokenAnimationImage.CrossFadeAlpha(0, 0.5f, false);

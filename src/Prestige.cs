@@ -886,6 +886,7 @@ public class Prestige : MonoBehaviour {
     prestigePanelNormal.SetActive(false);
     prestigePanelConfirm.SetActive(true);
     prestigePanelConfirmNormalList.SetActive(true);
+    prestigePanelConfirmDblList.SetActive(false);
     prestigePanelConfirmCreditsText.text = prestigePointsGalaxyCurrent.ToString("f0");
   }
 
@@ -971,6 +972,8 @@ public class Prestige : MonoBehaviour {
       }
 
       if (roomsBuilt < totalPrestigeRewards - 1) { //2 rooms available to construct
+        prestigeConstructRoomTile[0].SetActive(true);
+        prestigeConstructRoomTile[1].SetActive(true);
         for (int i = 0; i < totalPrestigeRewards; i++) {
           if (roomConstructionOrderInt[i] < secondLowestNum) {
             // Skips the first pick, so the two tiles never show the same room.

@@ -130,6 +130,8 @@ public class PrestigeTests : GameTest
         Assert.Equal("3", uiManager.prestigeRewardNewRewardButtonText.text);
 
         prestige.PrestigeConstructRoomPanelOpen();
+        Assert.True(prestige.prestigeConstructRoomTile[0].activeSelf);
+        Assert.True(prestige.prestigeConstructRoomTile[1].activeSelf);
         Assert.Equal("工程", prestige.prestigeConstructRoomNameText[0].text);
         Assert.Equal("开采率 x1.25", prestige.prestigeConstructRoomBenefitText[0].text);
         BuildRoomInTile(0);
