@@ -447,7 +447,7 @@ public class UIManager : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			// CloseAll reads this flag to open the exit screen only when nothing else was open;
-			// CloseAll clears it again before it returns.
+			// CloseAll clears it on entry, so a CloseAll nested in a close handler cannot see it.
 			backButtonBool = true;
 			CloseAll();
 		}
@@ -584,14 +584,14 @@ public class UIManager : MonoBehaviour
 		homebase.resourceSoldValueTotal[IntSelect.resourceSelectInt] += resourceSliderAmountValue;
 		homebase.resourceSoldValueThisGalaxy[IntSelect.resourceSelectInt] += resourceSliderAmountValue;
 
-		// Resource indexes 0 to 29 are ores, 30 to 59 count here as alloys, and the rest as items.
+		// Resource indexes 0 to 29 are ores, 30 to 69 are alloys, and the rest are items.
 		// Progress for tasks 13 and 42 only builds while the task is ready.
 		if (IntSelect.resourceSelectInt < 30)
 		{
 			homebase.oresSoldValueTotal += resourceSliderAmountValue;
 			homebase.oresSoldValueTotalThisGalaxy += resourceSliderAmountValue;
 		}
-		else if (IntSelect.resourceSelectInt >= 30 && IntSelect.resourceSelectInt < 60)
+		else if (IntSelect.resourceSelectInt >= 30 && IntSelect.resourceSelectInt < 70)
 		{
 			homebase.alloysSoldValueTotal += resourceSliderAmountValue;
 			homebase.alloysSoldValueTotalThisGalaxy += resourceSliderAmountValue;
@@ -661,6 +661,8 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public void CloseAll()
 	{
+		bool backButton = backButtonBool;
+		backButtonBool = false;
 		tooltips.CloseToolTip();
 
 		if (resourcePanelOpenBool)
@@ -871,7 +873,7 @@ public class UIManager : MonoBehaviour
 				challenge.ChallengeProgressPanelClose();
 			}
 		}
-		else if (backButtonBool)
+		else if (backButton)
 		{
 			ExitScreenOpen();
 		}
@@ -2848,9 +2850,8 @@ public class UIManager : MonoBehaviour
 			}
 			else if (challenge.timespanUntilNextChallengeAvailable.Ticks > 0)
 			{
-				// A remaining time is shown by turning its ticks into a DateTime, so the "dd"
-				// field counts from day 1: 2 hours left shows as 01:02:00:00.
-				statsNextChallengeTimeText.text = "" + new DateTime(challenge.timespanUntilNextChallengeAvailable.Ticks).ToString("dd:HH:mm:ss");
+				// Days, hours, minutes and seconds left: 2 hours left shows as 00:02:00:00.
+				statsNextChallengeTimeText.text = "" + challenge.timespanUntilNextChallengeAvailable.ToString(@"dd\:hh\:mm\:ss");
 			}
 			else if (challenge.challengeActiveBool)
 			{
@@ -3394,13 +3395,13 @@ public class UIManager : MonoBehaviour
 				rovers.roverTileLock2.SetActive(true);
 			}
 
-			// Every pass writes the same object, so only the last unlocked rover decides whether
-			// the reward button shows.
+			// The reward button shows while any unlocked rover scans.
 			for (int x = 0; x < rovers.roversUnlocked; x++)
 			{
 				if (rovers.roverScanningBool[x])
 				{
 					rovers.roverPanelRewardButtonObject.SetActive(true);
+					break;
 				}
 				else
 				{
@@ -3408,8 +3409,9 @@ public class UIManager : MonoBehaviour
 				}
 			}
 			// Rover timers tick every 0.5 s while the panel is open; RoverPanelClose sets them
-			// back to 1 s. RoverUpdateFunction is never stopped in the code shown.
+			// back to 1 s. RoverUpdateFunction is restarted, so only one runs.
 			rovers.timer0 = new WaitForSeconds(.5f);
+			StopCoroutine("RoverUpdateFunction");
 			StartCoroutine("RoverUpdateFunction");
 		}
 		else
@@ -4959,14 +4961,14 @@ public class UIManager : MonoBehaviour
 
 	/// <summary>
 	/// Counts down to the next market change at 8:00, 16:00 or midnight, based on timeBlockInt. The
-	/// base date is taken once when the routine starts, so the target does not move to the next day
-	/// if the panel stays open past midnight.
+	/// base date is taken on each pass, so the target moves to the next day past midnight.
 	/// </summary>
 	public IEnumerator MarketTimerUpdateRoutine()
 	{
 		DateTime tempDateTime = DateTime.Now.Date;
 		while (true)
 		{
+			tempDateTime = DateTime.Now.Date;
 			if (market.timeBlockInt == 0)
 			{
 				market.timeUntilNextMarketChange = tempDateTime.AddHours(8) - DateTime.Now;

@@ -36,6 +36,14 @@ public class StartTests : GameTest
         Assert.True(uiManager.exitScreen.activeSelf);
         uiManager.ExitScreenClose();
         Assert.False(uiManager.exitScreen.activeSelf);
+
+        Select(0, s => s.PlanetSelectIntFunction());
+        uiManager.PlanetPanelOpen();
+        uiManager.ManagerPanelOpen();
+        Input.PressKey(KeyCode.Escape);
+        PlayerLoop.Frame(0.1f);
+        Assert.True(uiManager.planetPanel.activeSelf);
+        Assert.False(uiManager.exitScreen.activeSelf);
         uiManager.ExitGame();
         Assert.True(Application.quitRequested);
     }
