@@ -79,7 +79,11 @@ public class Colonize : MonoBehaviour
 
     public void ColonizeInitialization()
     {
-        if (projects.projectUnlockedBool[30])
+        if (projects.projectUnlockedBool[31])
+        {
+            colonizeAvailableRequestsMax = 5;
+        }
+        else if (projects.projectUnlockedBool[30])
         {
             colonizeAvailableRequestsMax = 4;
         }
@@ -94,6 +98,10 @@ public class Colonize : MonoBehaviour
             for (int i = 0; i <= planets.bestPlanetUnlocked; i++)
             {
                 p = i;
+                // At load the planet levels are not counted yet, and the request check below
+                // reads them.
+                planets.c = i;
+                planets.CalculatePlanetLevel();
 
                 ColonyLevelCalc();
             }
@@ -102,7 +110,7 @@ public class Colonize : MonoBehaviour
             // them.
             CalculateColonyRequests();
 
-            if (colonizeAvailableRequests < 3)
+            if (colonizeAvailableRequests < colonizeAvailableRequestsMax)
             {
                 ColonizeAvailableCheckAll();
             }

@@ -940,6 +940,7 @@ public class Managers : MonoBehaviour {
                     // Assigned managers free their planet first. This keeps the planet from
                     // pointing at a manager who is no longer owned.
                     planets.managerAssignedBool[managerPlanetInt[i]] = false;
+                    uiManager.managerAssignedSpaceIconObject[managerPlanetInt[i]].SetActive(false);
                     managerActiveBool[i] = false;
                 }
 
@@ -951,6 +952,11 @@ public class Managers : MonoBehaviour {
         managersOwned -= 3;
 
         CalculateManagerStats();
+        // As in DiscardManager, the slots and the planets are recalculated with the new roster.
+        CalculateSlots();
+        planets.AllPlanetCalcs();
+        planets.CalculateAllSecondsToCompleteTrips();
+        planets.PlanetMaxSpeedCheckAll();
 
         if (managerLevel[IntSelect.managerPromoteSelectInt] > highestLevelManagerOwnedOnce)
         {

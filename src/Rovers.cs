@@ -141,7 +141,7 @@ public class Rovers : MonoBehaviour
     /// Counts unlocked rovers that are not scanning. Rovers holding an unclaimed reward count as
     /// available here, because the scanning flag is cleared as soon as the timer ends.
     /// </summary>
-    public void RoversAvailableCheck() //called when mission starts and completes
+    public void RoversAvailableCheck() //called when mission starts, completes or is cancelled
     {
         roversAvailable = 0;
         for (int i = 0; i < roversUnlocked; i++)
@@ -348,7 +348,7 @@ public class Rovers : MonoBehaviour
         {
             // Random.Range with int bounds excludes the upper value, so the roll is 0-99.
             roverRewardWinPercent[IntSelect.roverSelectInt, i] = Random.Range(0, 100);
-            if (roverRewardWinPercent[IntSelect.roverSelectInt, i] <= roverRewardChance[IntSelect.roverSelectInt, i]) { roverRewardWinBool[IntSelect.roverSelectInt, i] = true; }
+            if (roverRewardWinPercent[IntSelect.roverSelectInt, i] < roverRewardChance[IntSelect.roverSelectInt, i]) { roverRewardWinBool[IntSelect.roverSelectInt, i] = true; }
             else { roverRewardWinBool[IntSelect.roverSelectInt, i] = false; }
         }
         // Slot 0 is forced to a win with 100% whatever was rolled, so the Dark Matter reward is
@@ -602,6 +602,7 @@ public class Rovers : MonoBehaviour
     public void RoverCancel()
     {
         roverScanningBool[IntSelect.roverSelectInt] = false;
+        RoversAvailableCheck();
         roverCancelPanel.SetActive(false);
         roverCancelPanelOpenBool = false;
     }

@@ -150,6 +150,31 @@ public class ManagerColonyRoverTests : GameTest
     }
 
     [Fact]
+    public void PromotingAPlanetsManagerRaisesThePlanetAtOnce()
+    {
+        NewGameWithPlanets(1);
+        for (int i = 0; i < 4; i++)
+        {
+            managers.managerOwnedBool[i] = true;
+            managers.managerLevel[i] = 1;
+        }
+        managers.CalculateManagerStatsAll();
+        float rate = planets.miningSpeedVisible[0];
+        Select(0, s => s.PlanetSelectIntFunction());
+        Select(0, s => s.ManagerSelectIntFunction());
+        managers.ManagerAssign();
+
+        uiManager.AssignedManagerPromotePanelOpen();
+        for (int i = 1; i <= 3; i++)
+        {
+            Select(i, s => s.ManagerSelectIntFunction());
+            uiManager.ManagerDetailPanelOpen();
+        }
+        managers.PromoteManager();
+        Assert.Equal(rate * 1.5, planets.miningSpeedVisible[0], 0.001);
+    }
+
+    [Fact]
     public void ColonyRequestIsPaidAndItsRewardRaisesThePlanet()
     {
         NewGameWithPlanets(3);
