@@ -737,10 +737,12 @@ public class Crafting : MonoBehaviour
         {
             if (smelterOn[i])
             {
-                // Uses timespanLeft from the last tick, so the fraction can be up to a second
-                // stale.
+                // The time left is read now, as a change since the last tick moved the end date.
+                timespanLeft[i] = smelterEndDate[i] - DateTime.Now;
                 smeltPercentComplete[i] = 1 - (float)timespanLeft[i].TotalSeconds / (float)(smelterEndDate[i] - smelterStartDate[i]).TotalSeconds;
                 smelterEndDate[i] = DateTime.Now.AddSeconds((secondsRequired[recipeNumber[i]] / smeltSpeedBonusTotal) - ((secondsRequired[recipeNumber[i]] / smeltSpeedBonusTotal) * smeltPercentComplete[i]));
+                // The start moves with the end, so a later change reads the cycle at this speed.
+                smelterStartDate[i] = smelterEndDate[i].AddSeconds(-secondsRequired[recipeNumber[i]] / smeltSpeedBonusTotal);
             }
         }
         CalculateAllRecipeTimes();

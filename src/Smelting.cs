@@ -234,7 +234,7 @@ public class Smelting : MonoBehaviour
 
         ingredientsRequired[20] = 2;
         ingredient[20, 0] = 19;
-        ingredient[20, 1] = 46;
+        ingredient[20, 1] = 47;
         ingredientCountRequiredBase[20, 0] = 1000f;
         ingredientCountRequiredBase[20, 1] = 2f;
         product[20] = 50;
@@ -619,10 +619,12 @@ public class Smelting : MonoBehaviour
         {
             if (smelterOn[i])
             {
-                // Uses the timespanLeft stored on the last tick, so the fraction can be up to a
-                // second out of date.
+                // The time left is read now, as a change since the last tick moved the end date.
+                timespanLeft[i] = smelterEndDate[i] - DateTime.Now;
                 smeltPercentComplete[i] = 1f - (float)timespanLeft[i].TotalSeconds / (float)(smelterEndDate[i] - smelterStartDate[i]).TotalSeconds;
                 smelterEndDate[i] = DateTime.Now.AddSeconds((secondsRequired[recipeNumber[i]] / smeltSpeedBonusTotal) - (secondsRequired[recipeNumber[i]] / smeltSpeedBonusTotal) * smeltPercentComplete[i]);
+                // The start moves with the end, so a later change reads the cycle at this speed.
+                smelterStartDate[i] = smelterEndDate[i].AddSeconds(-secondsRequired[recipeNumber[i]] / smeltSpeedBonusTotal);
             }
         }
         CalculateAllRecipeTimes();

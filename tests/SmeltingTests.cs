@@ -194,4 +194,30 @@ public class SmeltingTests : GameTest
         Assert.Equal(20 / smeltBonus, (smelting.smelterEndDate[0] - smelting.smelterStartDate[0]).TotalSeconds, 1);
         Assert.Equal(60 / craftBonus, (crafting.smelterEndDate[0] - crafting.smelterStartDate[0]).TotalSeconds, 1);
     }
+
+    [Fact]
+    public void ABoostStartingThenEndingKeepsTheShareOfTheCycleDone()
+    {
+        NewGameWithFurnace(crafter: true);
+        homebase.resourceCount[0] = 1000;
+        homebase.resourceCount[30] = 5;
+        homebase.darkMatter = 100;
+        uiManager.SmeltPanelOpen();
+        PickRecipe(0, 0, smelting.RecipeSelect);
+        uiManager.SmeltSwitchToCraft();
+        PickRecipe(0, 0, crafting.RecipeSelect);
+        smelting.smelterStartDate[0] = smelting.smelterStartDate[0].AddSeconds(-10);
+        smelting.smelterEndDate[0] = smelting.smelterEndDate[0].AddSeconds(-10);
+        crafting.smelterStartDate[0] = crafting.smelterStartDate[0].AddSeconds(-30);
+        crafting.smelterEndDate[0] = crafting.smelterEndDate[0].AddSeconds(-30);
+        Run(1.1f);
+        var boosts = Get<Boosts>();
+        boosts.ProductionBoostStart();
+        Run(1.1f);
+        boosts.productionBoostStartDate = DateTime.Now.AddSeconds(-301);
+        Run(1.1f);
+        Assert.False(boosts.productionBoostActive);
+        Assert.Equal(10, (smelting.smelterEndDate[0] - DateTime.Now).TotalSeconds, 0);
+        Assert.Equal(30, (crafting.smelterEndDate[0] - DateTime.Now).TotalSeconds, 0);
+    }
 }
