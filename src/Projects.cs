@@ -1150,15 +1150,6 @@ public class Projects : MonoBehaviour
     }
     public void Telescope17Unlock()
     {
-        uiManager.planetObject[49].SetActive(true);
-        uiManager.planetObject[50].SetActive(true);
-        uiManager.planetObject[51].SetActive(true);
-        uiManager.planetPriceText[49].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[49], false, false);
-        uiManager.planetPriceText[50].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[50], false, false);
-        uiManager.planetPriceText[51].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[51], false, false);
-    }
-    public void Telescope18Unlock()
-    {
         uiManager.planetObject[52].SetActive(true);
         uiManager.planetObject[53].SetActive(true);
         uiManager.planetObject[54].SetActive(true);
@@ -1166,7 +1157,7 @@ public class Projects : MonoBehaviour
         uiManager.planetPriceText[53].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[53], false, false);
         uiManager.planetPriceText[54].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[54], false, false);
     }
-    public void Telescope19Unlock()
+    public void Telescope18Unlock()
     {
         uiManager.planetObject[55].SetActive(true);
         uiManager.planetObject[56].SetActive(true);
@@ -1174,6 +1165,13 @@ public class Projects : MonoBehaviour
         uiManager.planetPriceText[55].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[55], false, false);
         uiManager.planetPriceText[56].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[56], false, false);
         uiManager.planetPriceText[57].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[57], false, false);
+    }
+    public void Telescope19Unlock()
+    {
+        uiManager.planetObject[58].SetActive(true);
+        uiManager.planetObject[59].SetActive(true);
+        uiManager.planetPriceText[58].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[58], false, false);
+        uiManager.planetPriceText[59].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[59], false, false);
     }
     /// <summary>
     /// Shows the rover panel. The tutorial arrow appears only before any galaxy has been sold.

@@ -105,4 +105,14 @@ public class ProjectTests : GameTest
         Assert.Equal(1000 - 339, homebase.resourceCount[0]);
         Assert.Equal(1000 - 85, homebase.resourceCount[1]);
     }
+
+    [Fact]
+    public void TelescopesSeventeenToNineteenShowThePlanetsAfterSixteens()
+    {
+        GameTest.Research(43, 44);
+        Assert.True(uiManager.planetObject[52].activeSelf);
+        Assert.Equal("$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[52], false, false), uiManager.planetPriceText[52].text);
+        GameTest.Research(45, 46);
+        Assert.True(uiManager.planetObject[59].activeSelf);
+    }
 }
