@@ -939,8 +939,9 @@ public class Projects : MonoBehaviour
         }
     }
     /// <summary>
-    /// Each telescope reveals three planet slots and sets their displayed unlock prices. The ranges
-    /// follow on from one another: telescope 1 covers 4–6, telescope 2 covers 7–9, and so on.
+    /// Each telescope reveals three planet slots (telescope 19 the last two, 58–59) and sets their
+    /// displayed unlock prices. The ranges follow on from one another: telescope 1 covers 4–6,
+    /// telescope 2 covers 7–9, and so on.
     /// </summary>
     public void Telescope1Unlock()
     {
