@@ -797,16 +797,16 @@ public class Homebase : MonoBehaviour
             boosts.boostShipSpeedBonus[boosts.planetBoostedInt] = 4;
             boosts.boostCargoBonus[boosts.planetBoostedInt] = 4;
 
-            // Number of boosted trips that fit in the remaining boost time. Example: 180 s left
-            // and a 40 s trip gives round(4.5) = 5 shipments; Mathf.Round rounds halves to even,
-            // so 4.5 gives 4.
-            saveLoad.idleNumberOfPlanetShipments[boosts.planetBoostedInt] = Mathf.Round(boosts.planetBoostSecRemainingBeforeClosed / planets.secondsToCompleteTripTotal[boosts.planetBoostedInt]);
-
             // SinglePlanetCalc and SinglePlanetValuePerSec act on the planet selected through
             // IntSelect, so the selection is switched to the boosted planet first.
             IntSelect.planetSelectInt = boosts.planetBoostedInt;
 
             planets.SinglePlanetCalc( );
+
+            // Number of boosted trips that fit in the remaining boost time. Example: 180 s left
+            // and a 40 s trip gives round(4.5) = 5 shipments; Mathf.Round rounds halves to even,
+            // so 4.5 gives 4.
+            saveLoad.idleNumberOfPlanetShipments[boosts.planetBoostedInt] = Mathf.Round(boosts.planetBoostSecRemainingBeforeClosed / planets.secondsToCompleteTripTotal[boosts.planetBoostedInt]);
 
             planets.SinglePlanetValuePerSec( );
 

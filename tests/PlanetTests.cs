@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +69,31 @@ public class PlanetTests : GameTest
             Assert.Equal(planets.planetDistance[planet] / planets.speed[planet] * 2, planets.secondsToCompleteTripTotal[planet], 3);
         }
         Assert.NotEqual(planets.secondsToCompleteTripTotal[0], planets.secondsToCompleteTripTotal[4]);
+    }
+
+    [Fact]
+    public void ABoostThatEndedWhileClosedCountsItsTripsAtTheBoostedSpeed()
+    {
+        Buy(0);
+        float trip = planets.secondsToCompleteTripTotal[0];
+        uiManager.CheatDarkMatter1000();
+        Get<Boosts>().PlanetsBoost();
+        Buy(0);
+        Get<Boosts>().planetBoostStartDate = DateTime.Now.AddSeconds(-240);
+        PlayerLoop.SendApplicationQuit();
+        // 100 s more away: the boost had 60 s left at close and ended while closed.
+        string file = saveFolder + "/playerInfo.dat";
+        var formatter = new BinaryFormatter();
+        SaveLoad.PlayerData data;
+        using (var stream = File.OpenRead(file)) data = (SaveLoad.PlayerData)formatter.Deserialize(stream);
+        data.oldDate = data.oldDate.AddSeconds(-100);
+        data.planetBoostStartDate = data.planetBoostStartDate.AddSeconds(-100);
+        using (var stream = File.Create(file)) formatter.Serialize(stream, data);
+
+        Scene.Load();
+        float left = Get<Boosts>().planetBoostSecRemainingBeforeClosed;
+        Assert.Equal(60, left, 1);
+        Assert.Equal(Mathf.Round(left / (trip / 4)), saveLoad.idleNumberOfPlanetShipments[0]);
     }
 
     [Fact]
