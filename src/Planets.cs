@@ -781,7 +781,7 @@ public class Planets : MonoBehaviour {
 		//planet resource
 		planetResource[36, 0] = 13;
 		planetResource[36, 1] = 14;
-		planetResourceYield[36, 0] = 100;
+		planetResourceYield[36, 0] = 80;
 		planetResourceYield[36, 1] = 20;
 
 		miningSpeedUpgradeCostBase[36] = 630000000000f;
@@ -1058,7 +1058,7 @@ public class Planets : MonoBehaviour {
 		//planet53
 		planetName[53] = "辛卡纳";
 		planetDistance[53] = 107f;
-		planetResourcesAvailable[53] = 2;
+		planetResourcesAvailable[53] = 1;
 		//planet resource
 		planetResource[53, 0] = 19;
 		planetResourceYield[53, 0] = 100;
@@ -2135,13 +2135,22 @@ public class Planets : MonoBehaviour {
 								// Priority 2 gets only what capacity is left after priority 1 is
 								// fully covered.
 								resourceInPerSecPlanet[a, planetResourcePriority2[a]] = planetShippingValuePerSec[a] - planetResourcePerSec[a, planetResourcePriority1[a]];
+								if (planetResourcesAvailable[a] > 2) {
+									resourceInPerSecPlanet[a, planetResourcePriority3[a]] = 0;
+								}
 							}
 						}
 					//can't ship all of priority 1 resource, whole value is priority 1 resource
 					} else {
-						// When priority 1 alone is over capacity, all the capacity goes to it. The
-						// other slots keep whatever value they had from earlier passes.
+						// When priority 1 alone is over capacity, all the capacity goes to it and
+						// the other slots ship nothing.
 						resourceInPerSecPlanet[a, planetResourcePriority1[a]] = planetShippingValuePerSec[a];
+						if (planetResourcesAvailable[a] > 1) {
+							resourceInPerSecPlanet[a, planetResourcePriority2[a]] = 0;
+						}
+						if (planetResourcesAvailable[a] > 2) {
+							resourceInPerSecPlanet[a, planetResourcePriority3[a]] = 0;
+						}
 					}
 				}
 			}
