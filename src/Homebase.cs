@@ -798,7 +798,9 @@ public class Homebase : MonoBehaviour
             boosts.boostCargoBonus[boosts.planetBoostedInt] = 4;
 
             // SinglePlanetCalc and SinglePlanetValuePerSec act on the planet selected through
-            // IntSelect, so the selection is switched to the boosted planet first.
+            // IntSelect, so the selection is switched to the boosted planet first and set back
+            // after.
+            int selectedPlanet = IntSelect.planetSelectInt;
             IntSelect.planetSelectInt = boosts.planetBoostedInt;
 
             planets.SinglePlanetCalc( );
@@ -809,6 +811,7 @@ public class Homebase : MonoBehaviour
             saveLoad.idleNumberOfPlanetShipments[boosts.planetBoostedInt] = Mathf.Round(boosts.planetBoostSecRemainingBeforeClosed / planets.secondsToCompleteTripTotal[boosts.planetBoostedInt]);
 
             planets.SinglePlanetValuePerSec( );
+            IntSelect.planetSelectInt = selectedPlanet;
 
             // Uses the shared field i, not a loop variable, since the block below is written in
             // terms of i.

@@ -97,6 +97,26 @@ public class PlanetTests : GameTest
     }
 
     [Fact]
+    public void ABoostThatEndedWhilePausedLeavesTheOpenPlanetSelected()
+    {
+        homebase.cash = 1000;
+        Buy(0);
+        Buy(1);
+        uiManager.CheatDarkMatter1000();
+        Get<Boosts>().PlanetsBoost();
+        Buy(1);
+        Buy(0);
+        PlayerLoop.SendApplicationPause(true);
+        saveLoad.oldDate = saveLoad.oldDate.AddSeconds(-301);
+        Get<Boosts>().planetBoostStartDate = Get<Boosts>().planetBoostStartDate.AddSeconds(-301);
+        PlayerLoop.SendApplicationPause(false);
+
+        planets.MiningSpeedUpgrade();
+        Assert.Equal(2, planets.miningSpeedLevel[0]);
+        Assert.Equal(1, planets.miningSpeedLevel[1]);
+    }
+
+    [Fact]
     public void UpgradesRaiseTheLevelTakeTheCostAndChangeThePlanet()
     {
         Buy(0);
