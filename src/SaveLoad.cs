@@ -1143,7 +1143,7 @@ public class SaveLoad : MonoBehaviour
                                                 // Past the fixed chain, telescope projects 37 to 46
                                                 // reveal the planets their research revealed
                                                 // (Projects.Telescope10Unlock to Telescope19Unlock).
-                                                int[] firstPlanetRevealed = { 31, 34, 37, 40, 43, 46, 49, 49, 52, 55 };
+                                                int[] firstPlanetRevealed = { 31, 34, 37, 40, 43, 46, 49, 52, 55, 58 };
                                                 for(int i = 37; i <= 46; i += 1)
                                                 {
                                                     if (projects.projectUnlockedBool[i] == true)
@@ -1151,10 +1151,13 @@ public class SaveLoad : MonoBehaviour
                                                         int p = firstPlanetRevealed[i - 37];
                                                         uiManager.planetObject[p].SetActive(true);
                                                         uiManager.planetObject[p+1].SetActive(true);
-                                                        uiManager.planetObject[p+2].SetActive(true);
                                                         uiManager.planetPriceText[p].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[p], false, false);
                                                         uiManager.planetPriceText[p + 1].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[p + 1], false, false);
-                                                        uiManager.planetPriceText[p + 2].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[p + 2], false, false);
+                                                        if (i < 46) // telescope 19 reveals two planets
+                                                        {
+                                                            uiManager.planetObject[p+2].SetActive(true);
+                                                            uiManager.planetPriceText[p + 2].text = "$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[p + 2], false, false);
+                                                        }
                                                     }
                                                 }
                                             }

@@ -161,7 +161,7 @@ public class SaveLoadTests : GameTest
     [Fact]
     public void LoadShowsThePlanetsResearchRevealed()
     {
-        Research(1, 4, 9, 10, 11, 26, 27, 28, 29, 37, 47);
+        Research(1, 4, 9, 10, 11, 26, 27, 28, 29, 37, 47, 44, 46);
         Assert.True(uiManager.planetObject[31].activeSelf);
 
         Restart();
@@ -170,6 +170,8 @@ public class SaveLoadTests : GameTest
         Assert.Equal("$ " + Converter.Instance.GetNumberIntoString(planets.planetUnlockPrice[31], false, false), uiManager.planetPriceText[31].text);
         Assert.False(uiManager.planetObject[34].activeSelf);
         Assert.False(uiManager.planetObject[44].activeSelf);
+        Assert.True(uiManager.planetObject[54].activeSelf && uiManager.planetObject[59].activeSelf);
+        Assert.False(uiManager.planetObject[55].activeSelf);
     }
 
     [Fact]
