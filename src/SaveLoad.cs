@@ -2184,6 +2184,19 @@ public class SaveLoad : MonoBehaviour
             secondsSinceClose = homebase.maxIdleTime;
         }
 
+        // A planet boost that ran out while away is credited at its boosted rates by
+        // ResourceBalanceCalc; the time away is counted at the normal rates, as after a load.
+        if (boosts.planetBoostActive && System.DateTime.Now >= boosts.planetBoostStartDate.AddSeconds(300))
+        {
+            boosts.boostMiningSpeedBonus[boosts.planetBoostedInt] = 1;
+            boosts.boostShipSpeedBonus[boosts.planetBoostedInt] = 1;
+            boosts.boostCargoBonus[boosts.planetBoostedInt] = 1;
+            int selectedPlanet = IntSelect.planetSelectInt;
+            IntSelect.planetSelectInt = boosts.planetBoostedInt;
+            planets.SinglePlanetCalc();
+            IntSelect.planetSelectInt = selectedPlanet;
+        }
+
         for (int i = 0; i < planets.planetUnlocked.Length; i++)
         {
             // Only unlocked planets that finished at least their current trip while away get new

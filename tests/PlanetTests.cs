@@ -109,7 +109,11 @@ public class PlanetTests : GameTest
         PlayerLoop.SendApplicationPause(true);
         saveLoad.oldDate = saveLoad.oldDate.AddSeconds(-301);
         Get<Boosts>().planetBoostStartDate = Get<Boosts>().planetBoostStartDate.AddSeconds(-301);
+        float gathered = homebase.resourceGatheredThisGalaxy[1];
         PlayerLoop.SendApplicationPause(false);
+        // The time away gathers at about the normal rate (0.2 of it past 300 s), not the boost's
+        // tenfold one; the boost's own share is credited apart, uncounted here.
+        Assert.InRange(homebase.resourceGatheredThisGalaxy[1] - gathered, 1, planets.planetResourcePerSec[1, 1] * 301 * 0.2f * 2);
 
         planets.MiningSpeedUpgrade();
         Assert.Equal(2, planets.miningSpeedLevel[0]);
