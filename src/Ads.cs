@@ -146,8 +146,8 @@ public class Ads : MonoBehaviour {
         for (;;) {
             // An offer needs 2400 s (40 min) since the last claim or decline, a ready video or ads
             // disabled, and more than two planets. It then has a 34% chance (66 to 99) on each 20
-            // s check.
-            if (System.DateTime.Now > lastAdWatchedDate.AddSeconds(2400)) {
+            // s check. None is made while the panel is open, so the reward shown is the one paid.
+            if (System.DateTime.Now > lastAdWatchedDate.AddSeconds(2400) && !adPanel.activeSelf) {
                 if (Advertisement.IsReady("rewardedVideo") || homebase.disableAdsUnlockedBool) {
                     if (homebase.planetsUnlocked > 2) {
                         int adChanceInt = UnityEngine.Random.Range(0, 100);
@@ -199,9 +199,11 @@ public class Ads : MonoBehaviour {
                 break;
             // A skipped video pays nothing and leaves the panel as it is.
             case ShowResult.Skipped:
+                adStartedFromBoost = false;
                 break;
             case ShowResult.Failed:
                 adErrorPanel.SetActive(true);
+                adStartedFromBoost = false;
                 break;
         }
     }

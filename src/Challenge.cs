@@ -225,7 +225,7 @@ public class Challenge : MonoBehaviour {
 		} else if (galaxyValueTemp >= 1e10 && galaxyValueTemp < 1e11) {
 			badgeRewardCount = 5;
 			darkMatterRewardCount = 25;
-			nextTierBadgeReward = 6;
+			nextTierBadgeReward = 7;
 			nextTierDarkMatterReward = 30;
 			currentTierGalaxyValueString = "$ 10 Bil";
 			nextTierGalaxyString = "$ 100 Bil";
@@ -233,7 +233,7 @@ public class Challenge : MonoBehaviour {
 		} else if (galaxyValueTemp >= 1e11 && galaxyValueTemp < 1e12) {
 			badgeRewardCount = 7;
 			darkMatterRewardCount = 30;
-			nextTierBadgeReward = 8;
+			nextTierBadgeReward = 9;
 			nextTierDarkMatterReward = 40;
 			currentTierGalaxyValueString = "$ 100 Bil";
 			nextTierGalaxyString = "$ 1 Tri";

@@ -165,7 +165,7 @@ public class Tasks : MonoBehaviour
 
         taskDescriptionString[17] = "研究'望远镜 4'";
         taskMaxProgress[17] = 1;
-        taskRewardCashAmount[17] = 15;
+        taskRewardDarkMatterAmount[17] = 15;
         taskProgressType[17] = 0;
         taskRewardIsDarkMatter[17] = true;
 
@@ -470,9 +470,9 @@ public class Tasks : MonoBehaviour
     public void NewTask()
     {
         // These indices end a chain. Claiming them unlocks nothing, because the next index is
-        // either unused or belongs to a chain that is started elsewhere. Any other claimed index
+        // unused. Any other claimed index
         // unlocks tempInt + 1, so the chains must stay contiguous in the arrays.
-        if(tempInt != 16 && tempInt != 45 && tempInt != 69 && tempInt != 84)
+        if(tempInt != 17 && tempInt != 45 && tempInt != 69 && tempInt != 92)
         {
             // tempInt must still hold the claimed task index that ClaimReward set.
             // CheckTasksProgress overwrites tempInt, so NewTask has to run before it.

@@ -145,6 +145,10 @@ public class BoostRewardTests : GameTest
         Assert.Equal("$" + Converter.Instance.GetNumberIntoString(ads.rewardAmount), ads.rewardText.text);
         Assert.True(ads.yesObject.activeSelf);
 
+        // No new offer is rolled while the panel stays open.
+        Run(300);
+        Assert.False(ads.adOpenButton.activeSelf);
+
         ads.ShowRewardedAd();
         Assert.False(ads.yesObject.activeSelf);
         Assert.True(ads.claimObject.activeSelf);

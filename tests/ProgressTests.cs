@@ -89,6 +89,18 @@ public class ProgressTests : GameTest
         Assert.False(tasks.taskReady[45] || tasks.taskReady[46]);
         tasks.TaskPanelUpdate();
         Assert.Equal(2, tasks.tasksAvailable);
+
+        // Task 84 leads on to the manager tasks from 85, and 16 to 17.
+        tasks.taskReady[84] = true;
+        Get<Managers>().managersHiredTotal = 10;
+        tasks.TaskPanelUpdate();
+        ClaimTask(2);
+        tasks.taskReady[5] = false;
+        tasks.taskReady[16] = true;
+        planets.highestCurrentMineRate = 25;
+        tasks.TaskPanelUpdate();
+        ClaimTask(0);
+        Assert.True(tasks.taskReady[85] && tasks.taskReady[17]);
     }
 
     [Fact]
