@@ -746,7 +746,7 @@ public class Tasks : MonoBehaviour
 
                 else if(i == 36)
                 {
-                    if(smelting.smeltersUnlocked < 1)
+                    if(smelting.smeltersUnlocked < 2)
                     {
                         taskCurrentProgress[i] = 0;
                     }

@@ -101,6 +101,15 @@ public class ProgressTests : GameTest
         tasks.TaskPanelUpdate();
         ClaimTask(0);
         Assert.True(tasks.taskReady[85] && tasks.taskReady[17]);
+
+        // Task 36 asks for a second smelter: the one from research is not enough.
+        tasks.taskReady[36] = true;
+        Get<Smelting>().smeltersUnlocked = 1;
+        tasks.TaskPanelUpdate();
+        Assert.False(tasks.taskComplete[36]);
+        Get<Smelting>().smeltersUnlocked = 2;
+        tasks.TaskPanelUpdate();
+        Assert.True(tasks.taskComplete[36]);
     }
 
     [Fact]
