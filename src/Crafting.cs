@@ -660,8 +660,8 @@ public class Crafting : MonoBehaviour
     }
 
     /// <summary>
-    /// Buying recipe n also shows the tile and price for n + 1, so unlocking the last recipe
-    /// reaches past the end of the arrays.
+    /// Buying recipe n also shows the tile and price for n + 1, so the recipe arrays hold one more
+    /// than the last recipe.
     /// </summary>
     public void RecipeUnlock()
     {
