@@ -661,6 +661,8 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public void CloseAll()
 	{
+		// Cleared at once, so a CloseAll nested in a close handler, or a later button-driven one,
+		// cannot open the exit screen.
 		bool backButton = backButtonBool;
 		backButtonBool = false;
 		tooltips.CloseToolTip();
@@ -877,8 +879,6 @@ public class UIManager : MonoBehaviour
 		{
 			ExitScreenOpen();
 		}
-		// Always cleared, so a later button-driven CloseAll cannot open the exit screen.
-		backButtonBool = false;
 	}
 
 	/// <summary>
