@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -38,6 +39,17 @@ public abstract class GameTest : IDisposable
     {
         PlayerLoop.SendApplicationQuit();
         Scene.Load();
+    }
+
+    /// <summary>Rewrites the main save file while the game is closed.</summary>
+    protected void EditSave(Action<SaveLoad.PlayerData> edit)
+    {
+        string file = saveFolder + "/playerInfo.dat";
+        var formatter = new BinaryFormatter();
+        SaveLoad.PlayerData data;
+        using (var stream = File.OpenRead(file)) data = (SaveLoad.PlayerData)formatter.Deserialize(stream);
+        edit(data);
+        using (var stream = File.Create(file)) formatter.Serialize(stream, data);
     }
 
     protected void AcceptConsent()

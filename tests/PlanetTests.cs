@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -82,13 +81,11 @@ public class PlanetTests : GameTest
         Get<Boosts>().planetBoostStartDate = DateTime.Now.AddSeconds(-240);
         PlayerLoop.SendApplicationQuit();
         // 100 s more away: the boost had 60 s left at close and ended while closed.
-        string file = saveFolder + "/playerInfo.dat";
-        var formatter = new BinaryFormatter();
-        SaveLoad.PlayerData data;
-        using (var stream = File.OpenRead(file)) data = (SaveLoad.PlayerData)formatter.Deserialize(stream);
-        data.oldDate = data.oldDate.AddSeconds(-100);
-        data.planetBoostStartDate = data.planetBoostStartDate.AddSeconds(-100);
-        using (var stream = File.Create(file)) formatter.Serialize(stream, data);
+        EditSave(data =>
+        {
+            data.oldDate = data.oldDate.AddSeconds(-100);
+            data.planetBoostStartDate = data.planetBoostStartDate.AddSeconds(-100);
+        });
 
         Scene.Load();
         float left = Get<Boosts>().planetBoostSecRemainingBeforeClosed;

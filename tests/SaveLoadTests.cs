@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -96,16 +95,15 @@ public class SaveLoadTests : GameTest
             Buy(planet);
         }
         PlayerLoop.SendApplicationQuit();
-        var formatter = new BinaryFormatter();
-        SaveLoad.PlayerData data;
-        using (var file = File.OpenRead(MainFile)) data = (SaveLoad.PlayerData)formatter.Deserialize(file);
-        data.oldDate = data.oldDate.AddHours(-1);
-        for (int p = 0; p <= 30; p++)
+        EditSave(data =>
         {
-            data.tripStartDate[p] = data.tripStartDate[p].AddHours(-1);
-            data.tripEndDate[p] = data.tripEndDate[p].AddHours(-1);
-        }
-        using (var file = File.Create(MainFile)) formatter.Serialize(file, data);
+            data.oldDate = data.oldDate.AddHours(-1);
+            for (int p = 0; p <= 30; p++)
+            {
+                data.tripStartDate[p] = data.tripStartDate[p].AddHours(-1);
+                data.tripEndDate[p] = data.tripEndDate[p].AddHours(-1);
+            }
+        });
 
         Scene.Load();
         Assert.True(uiManager.welcomeBackPanel.activeSelf);
