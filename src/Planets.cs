@@ -1452,24 +1452,24 @@ public class Planets : MonoBehaviour {
 	}
 
 	public void MiningSpeedUpgradeCostCalc() {
-		float a;
+		float colonyFactor;
 		if (projects.projectUnlockedBool[50]) {
 			// With project 50, each colony level takes 5% off. Colony level 4 gives a factor of
 			// 0.8.
-			a = (1 - colonize.planetColonyLevel[IntSelect.planetSelectInt] * 0.05f);
+			colonyFactor = (1 - colonize.planetColonyLevel[IntSelect.planetSelectInt] * 0.05f);
 		} else {
-			a = 1f;
+			colonyFactor = 1f;
 		}
 		// The cost grows 1.3 times per level from the base. For example, base 5 at level 3 gives
 		// 5×1.69 = 8.45. It is divided by the prestige discount, scaled by the colony factor,
 		// reduced by (prestige − 1)/2, and rounded last.
-		miningSpeedUpgradeCost[IntSelect.planetSelectInt] = Mathf.Round(miningSpeedUpgradeCostBase[IntSelect.planetSelectInt] * Mathf.Pow(1.3f, (miningSpeedLevel[IntSelect.planetSelectInt] - 1)) / prestige.prestigeRewardBenefit[5] * a - ((prestige.prestigeRewardBenefit[5] - 1) / 2));
+		miningSpeedUpgradeCost[IntSelect.planetSelectInt] = Mathf.Round(miningSpeedUpgradeCostBase[IntSelect.planetSelectInt] * Mathf.Pow(1.3f, (miningSpeedLevel[IntSelect.planetSelectInt] - 1)) / prestige.prestigeRewardBenefit[5] * colonyFactor - ((prestige.prestigeRewardBenefit[5] - 1) / 2));
 	}
 
 
 
 	//planet speed
-	public void TravelSpeedUgrade() {
+	public void TravelSpeedUpgrade() {
 		sounds.Sound0();
 		c = IntSelect.planetSelectInt;
 		if (homebase.cash >= speedUpgradeCost[c]) {
@@ -1493,19 +1493,19 @@ public class Planets : MonoBehaviour {
 	}
 
 	public void TravelSpeedUpgradeCostCalc() {
-		float a;
+		float colonyFactor;
 		if (projects.projectUnlockedBool[50]) {
-			a = (1 - colonize.planetColonyLevel[IntSelect.planetSelectInt] * 0.05f);
+			colonyFactor = (1 - colonize.planetColonyLevel[IntSelect.planetSelectInt] * 0.05f);
 		} else {
-			a = 1f;
+			colonyFactor = 1f;
 		}
 		// Here rounding is done before the prestige and colony factors, so the stored cost can
 		// have a fraction.
-		speedUpgradeCost[IntSelect.planetSelectInt] = Mathf.Round(speedUpgradeCostBase[IntSelect.planetSelectInt] * Mathf.Pow(1.3f, (speedLevel[IntSelect.planetSelectInt] - 1))) / prestige.prestigeRewardBenefit[5] * a;
+		speedUpgradeCost[IntSelect.planetSelectInt] = Mathf.Round(speedUpgradeCostBase[IntSelect.planetSelectInt] * Mathf.Pow(1.3f, (speedLevel[IntSelect.planetSelectInt] - 1))) / prestige.prestigeRewardBenefit[5] * colonyFactor;
 	}
 
 	//cargo speed
-	public void CargoUgrade() {
+	public void CargoUpgrade() {
 		sounds.Sound0();
 		c = IntSelect.planetSelectInt;
 		if (homebase.cash >= cargoUpgradeCost[c]) {
@@ -1526,14 +1526,14 @@ public class Planets : MonoBehaviour {
 	}
 
 	public void CargoUpgradeCostCalc() {
-		float a;
+		float colonyFactor;
 		if (projects.projectUnlockedBool[50]) {
-			a = (1 - colonize.planetColonyLevel[IntSelect.planetSelectInt] * 0.05f);
+			colonyFactor = (1 - colonize.planetColonyLevel[IntSelect.planetSelectInt] * 0.05f);
 		} else {
-			a = 1f;
+			colonyFactor = 1f;
 		}
 		// Rounding is done before the prestige and colony factors, the same as for the speed cost.
-		cargoUpgradeCost[IntSelect.planetSelectInt] = Mathf.Round(cargoUpgradeCostBase[IntSelect.planetSelectInt] * Mathf.Pow(1.3f, (cargoLevel[IntSelect.planetSelectInt] - 1))) / prestige.prestigeRewardBenefit[5] * a;
+		cargoUpgradeCost[IntSelect.planetSelectInt] = Mathf.Round(cargoUpgradeCostBase[IntSelect.planetSelectInt] * Mathf.Pow(1.3f, (cargoLevel[IntSelect.planetSelectInt] - 1))) / prestige.prestigeRewardBenefit[5] * colonyFactor;
 	}
 
 	public void StartTrips() {

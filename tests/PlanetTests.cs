@@ -127,7 +127,7 @@ public class PlanetTests : GameTest
         float cargo = planets.cargo[0];
 
         planets.MiningSpeedUpgrade();
-        planets.TravelSpeedUgrade();
+        planets.TravelSpeedUpgrade();
         Assert.Equal(2, planets.miningSpeedLevel[0]);
         Assert.Equal(2, planets.speedLevel[0]);
         Assert.Equal(0, homebase.cash);
@@ -136,12 +136,12 @@ public class PlanetTests : GameTest
         Assert.Equal("$ 6", uiManager.miningSpeedUpgradeCostText.text);
         Assert.Equal("等级. 2", uiManager.miningSpeedLevelText.text);
 
-        planets.CargoUgrade();
+        planets.CargoUpgrade();
         Assert.Equal(1, planets.cargoLevel[0]);
         Assert.Equal(cargo, planets.cargo[0]);
 
         homebase.cash = 5;
-        planets.CargoUgrade();
+        planets.CargoUpgrade();
         Assert.Equal(2, planets.cargoLevel[0]);
         Assert.True(planets.cargo[0] > cargo);
         Assert.Equal("$ 6", uiManager.cargoUpgradeCostText.text);
@@ -158,7 +158,7 @@ public class PlanetTests : GameTest
             Assert.Equal(Mathf.Round(base4 * Mathf.Pow(1.3f, level - 1)), planets.miningSpeedUpgradeCost[4]);
             Assert.Equal(Mathf.Round(base4 * Mathf.Pow(1.3f, level - 1)), planets.cargoUpgradeCost[4]);
             planets.MiningSpeedUpgrade();
-            planets.CargoUgrade();
+            planets.CargoUpgrade();
         }
     }
 
