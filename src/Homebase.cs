@@ -806,8 +806,7 @@ public class Homebase : MonoBehaviour
             planets.SinglePlanetCalc( );
 
             // Number of boosted trips that fit in the remaining boost time. Example: 180 s left
-            // and a 40 s trip gives round(4.5) = 5 shipments; Mathf.Round rounds halves to even,
-            // so 4.5 gives 4.
+            // and a 40 s trip gives round(4.5) = 4 shipments, as Mathf.Round rounds halves to even.
             saveLoad.idleNumberOfPlanetShipments[boosts.planetBoostedInt] = Mathf.Round(boosts.planetBoostSecRemainingBeforeClosed / planets.secondsToCompleteTripTotal[boosts.planetBoostedInt]);
 
             planets.SinglePlanetValuePerSec( );
@@ -1161,31 +1160,30 @@ public class Homebase : MonoBehaviour
             }
         }
 
-        // The local tempInt2 hides the field of the same name; the field is not changed here.
         if (market.marketResourceChangeBool[tempInt])
         {
             // Finds which of the first four market entries matches this resource, considering only
             // entries within marketChangesInt[0]. If none matches, entry 0 is used.
-            int tempInt2 = 0;
+            int marketEntry = 0;
 
             if (tempInt == market.marketResourceInt[0, 0] && market.marketChangesInt[0] > 0)
             {
-                tempInt2 = 0;
+                marketEntry = 0;
             }
             else if (tempInt == market.marketResourceInt[1, 0] && market.marketChangesInt[0] > 1)
             {
-                tempInt2 = 1;
+                marketEntry = 1;
             }
             else if (tempInt == market.marketResourceInt[2, 0] && market.marketChangesInt[0] > 2)
             {
-                tempInt2 = 2;
+                marketEntry = 2;
             }
             else if (tempInt == market.marketResourceInt[3, 0] && market.marketChangesInt[0] > 3)
             {
-                tempInt2 = 3;
+                marketEntry = 3;
             }
 
-            resourceActualValue[tempInt] = (resourceBaseValue[tempInt]) * (1 + (0.20f * (challenge.resourceBadges[tempInt]))) * (market.marketResourceBonusAmount[tempInt2, 0]) * resourceBonusFromProjects;
+            resourceActualValue[tempInt] = (resourceBaseValue[tempInt]) * (1 + (0.20f * (challenge.resourceBadges[tempInt]))) * (market.marketResourceBonusAmount[marketEntry, 0]) * resourceBonusFromProjects;
 
             // A market multiplier of 0 would zero the price, so the plain base value is used
             // instead.
