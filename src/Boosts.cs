@@ -82,7 +82,7 @@ public class Boosts : MonoBehaviour
         StartCoroutine("TapjoyBalanceCheckFunction");
     }
 
-    public void TapJoyReadCheck()
+    public void TapjoyReadyCheck()
     {
         TJPlacement offerWallPlacement = TJPlacement.CreatePlacement("Offer Wall");
         if (!offerWallPlacement.IsContentReady())
@@ -108,7 +108,6 @@ public class Boosts : MonoBehaviour
 
     public void HandleGetCurrencyBalanceResponse(string currencyName, int balance)
     {
-        int grantedBalance = balance;
         // A zero or negative balance is ignored, so polling with nothing earned never changes dark
         // matter or calls SpendCurrency.
         if (balance > 0)
@@ -119,7 +118,7 @@ public class Boosts : MonoBehaviour
             // The spend uses the balance from this response, so the amount credited here is the
             // amount removed from the offer-wall account and the next poll does not credit it
             // again.
-            SpendBalance(grantedBalance);
+            SpendBalance(balance);
         }
     }
 

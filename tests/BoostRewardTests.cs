@@ -297,7 +297,7 @@ public class BoostRewardTests : GameTest
     public void TapjoyPollCreditsTheOfferWallBalanceOnce()
     {
         AcceptConsent();
-        boosts.TapJoyReadCheck();
+        boosts.TapjoyReadyCheck();
         Run(3.5f);
         Assert.Equal(0, homebase.darkMatter);
 
