@@ -69,22 +69,22 @@ public class Converter : MonoBehaviour {
         }
         else if (valueToConvert >= 1) {
             if (!twoDecimals) {
-                // Below 1000 the value is shown whole with group separators. twoDecimals switches
+                // Below 1000 the value is shown whole. twoDecimals switches
                 // to f2, so 12.345 gives "12.35".
-                numberString = string.Empty + valueToConvert.ToString("#,###0");
+                numberString = valueToConvert.ToString("#,###0");
             }
             else {
-                numberString = string.Empty + valueToConvert.ToString("f2");
+                numberString = valueToConvert.ToString("f2");
             }
         }
         else {
             if (!twoDecimals) {
                 // Below 1 the same formats apply, so 0.4 shows as "0" unless two decimals are
                 // asked for.
-                numberString = string.Empty + valueToConvert.ToString("#,###0");
+                numberString = valueToConvert.ToString("#,###0");
             }
             else {
-                numberString = string.Empty + valueToConvert.ToString("f2");
+                numberString = valueToConvert.ToString("f2");
             }
         }
 
@@ -135,10 +135,10 @@ public class Converter : MonoBehaviour {
         }
         else if (valueToConvert >= 1) {
             // This version has no two-decimal option.
-            numberString = string.Empty + valueToConvert.ToString("#,###0");
+            numberString = valueToConvert.ToString("#,###0");
         }
         else {
-            numberString = string.Empty + valueToConvert.ToString("#,###0");
+            numberString = valueToConvert.ToString("#,###0");
         }
 
         return numberString;
