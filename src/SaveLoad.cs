@@ -353,7 +353,7 @@ public class SaveLoad : MonoBehaviour
                 return type;
             }
             // Any other type aborts deserialization. Load's catch then falls back to the backup
-            // file.
+            // file, or starts a new game if there is none.
             throw new SerializationException("Unexpected type in save file: " + typeName);
         }
     }
@@ -461,8 +461,8 @@ public class SaveLoad : MonoBehaviour
             //For backup save on public test late July
             if (saveSuccessfullBool && planets.bestPlanetUnlocked > 0 && homebase.cash>0)
             {
-                // Save resets the location to the main file when it succeeds, so the next cycle
-                // writes the main file again.
+                // Save resets the location to the main file whether or not it succeeds, so the
+                // next cycle writes the main file again.
                 SaveLocationChangeToBackup();
                 Save();
             }
@@ -484,8 +484,8 @@ public class SaveLoad : MonoBehaviour
     //For backup save on public test late July
     public string saveLocation;
     /// <summary>
-    /// Set only while the backup is loading, so a second failure shows the load error panel instead
-    /// of retrying.
+    /// Set when the backup starts loading and never cleared, so a failure while loading it shows the
+    /// load error panel instead of retrying.
     /// </summary>
     public bool loadingBackupBool;
     public bool saveSuccessfullBool;
@@ -1432,8 +1432,8 @@ public class SaveLoad : MonoBehaviour
             
             
 
-            // The loading screen is hidden only on success. A failed load leaves it up unless the
-            // backup succeeds.
+            // The loading screen is hidden here only on success. After a failed load, the backup
+            // load (if it succeeds) or the new game that Reset starts hides it.
             loadingScreen.SetActive(false);
 
             file.Close();
@@ -2143,7 +2143,7 @@ public class SaveLoad : MonoBehaviour
         currentDate = System.DateTime.Now;
 
         difference = currentDate.Subtract(oldDate);
-        secondsSinceClose = (float)(difference.TotalSeconds);
+        secondsSinceClose = (float)difference.TotalSeconds;
 
 
         // A clock moved backwards gives a negative gap. It is clamped to zero so no negative
