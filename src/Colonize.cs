@@ -437,8 +437,8 @@ public class Colonize : MonoBehaviour
     }
 
     /// <summary>
-    /// Order matters: the flags flip before RemoveResources. The slot stays used until a reward is
-    /// picked, so colonizeAvailableRequests is not changed here.
+    /// The slot stays used until a reward is picked, so colonizeAvailableRequests is not changed
+    /// here.
     /// </summary>
     public void ColonyUpgradeButtonFunction() // When player pushes the Upgrade button. Have to collect ready rewards before clicking button
     {

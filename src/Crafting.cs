@@ -726,7 +726,7 @@ public class Crafting : MonoBehaviour
 
     /// <summary>
     /// Rescales running timers to a new speed while keeping the fraction already done. Example: 600
-    /// s job, 300 s left at speed 1 is 50% done; at speed 2 the new end is 300 - 150 = 150 s from
+    /// s cycle, 300 s left at speed 1 is 50% done; at speed 2 the new end is 300 - 150 = 150 s from
     /// now.
     /// </summary>
     public void SmeltersChangeSpeed()

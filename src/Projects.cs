@@ -888,7 +888,7 @@ public class Projects : MonoBehaviour
                 }
             }
         }
-        // crafter and ADVCRATFER
+        // crafter and advanced furnace
         if (projectUnlockedBool[0] == true)
         {
             projectAvailableBool[2] = true;

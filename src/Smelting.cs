@@ -64,7 +64,7 @@ public class Smelting : MonoBehaviour
     {
         // Recipes 0-6 each turn 1000 of one ore (indices 0-6) into an alloy (30-36). Recipes 7 and
         // up combine alloys, or an ore plus an alloy, into alloys 37-50. The unlock price roughly
-        // doubles at each step.
+        // triples at each step up to recipe 6, then doubles.
         smeltMaxResourceInt = 20;
         ingredientsRequired[0] = 1;
         ingredient[0,0] = 0;
