@@ -498,191 +498,191 @@ public class Managers : MonoBehaviour {
     public void CalculateManagerStats()
     {
         //Sets the int for the managers of stuff
-        int fooManInt = IntSelect.managerSelectInt;
+        int managerIndex = IntSelect.managerSelectInt;
 
-        if (managerClass[fooManInt] == 0)
+        if (managerClass[managerIndex] == 0)
         {
             // Example: a class 0 manager at level 2 gets 0.5, which shows as "x1.5". Classes 1 and
             // 2 give 0.5 per level, so level 2 shows "x2".
-            mineRate[fooManInt] = 0.25f * managerLevel[fooManInt];
-            shipSpeed[fooManInt] = 0.0f;
-            cargo[fooManInt] = 0.0f;
-            managerStatString0[fooManInt] = "矿山速率 x" + (1 + mineRate[fooManInt]);
+            mineRate[managerIndex] = 0.25f * managerLevel[managerIndex];
+            shipSpeed[managerIndex] = 0.0f;
+            cargo[managerIndex] = 0.0f;
+            managerStatString0[managerIndex] = "矿山速率 x" + (1 + mineRate[managerIndex]);
 
-            if (managerLevel[fooManInt] < 3)
+            if (managerLevel[managerIndex] < 3)
             {
-                managerStatString1[fooManInt] = string.Empty;
+                managerStatString1[managerIndex] = string.Empty;
             }
 
-            managerStatString2[fooManInt] = string.Empty;
+            managerStatString2[managerIndex] = string.Empty;
 
-            managerClothesInt[fooManInt] = 0;
-            managerHeadInt[fooManInt] = 0;
+            managerClothesInt[managerIndex] = 0;
+            managerHeadInt[managerIndex] = 0;
         }
-        else if (managerClass[fooManInt] == 1)
+        else if (managerClass[managerIndex] == 1)
         {
-            mineRate[fooManInt] = 0.0f;
-            shipSpeed[fooManInt] = 0.5f * managerLevel[fooManInt];
-            cargo[fooManInt] = 0.0f;
-            managerStatString0[fooManInt] = "运输速度 x" + (1 + shipSpeed[fooManInt]);
+            mineRate[managerIndex] = 0.0f;
+            shipSpeed[managerIndex] = 0.5f * managerLevel[managerIndex];
+            cargo[managerIndex] = 0.0f;
+            managerStatString0[managerIndex] = "运输速度 x" + (1 + shipSpeed[managerIndex]);
 
-            if (managerLevel[fooManInt] < 3)
+            if (managerLevel[managerIndex] < 3)
             {
-                managerStatString1[fooManInt] = string.Empty;
+                managerStatString1[managerIndex] = string.Empty;
             }
 
-            managerStatString2[fooManInt] = string.Empty;
+            managerStatString2[managerIndex] = string.Empty;
 
-            managerClothesInt[fooManInt] = 1;
-            managerHeadInt[fooManInt] = 1;
+            managerClothesInt[managerIndex] = 1;
+            managerHeadInt[managerIndex] = 1;
         }
-        else if (managerClass[fooManInt] == 2)
+        else if (managerClass[managerIndex] == 2)
         {
-            mineRate[fooManInt] = 0.0f;
-            shipSpeed[fooManInt] = 0.0f;
-            cargo[fooManInt] = 0.5f * managerLevel[fooManInt];
-            managerStatString0[fooManInt] = "运货量 x" + (1 + cargo[fooManInt]);
+            mineRate[managerIndex] = 0.0f;
+            shipSpeed[managerIndex] = 0.0f;
+            cargo[managerIndex] = 0.5f * managerLevel[managerIndex];
+            managerStatString0[managerIndex] = "运货量 x" + (1 + cargo[managerIndex]);
 
-            if (managerLevel[fooManInt] < 3)
+            if (managerLevel[managerIndex] < 3)
             {
-                managerStatString1[fooManInt] =  string.Empty;
+                managerStatString1[managerIndex] =  string.Empty;
             }
 
-            managerStatString2[fooManInt] = string.Empty;
+            managerStatString2[managerIndex] = string.Empty;
 
-            managerClothesInt[fooManInt] = 2;
-            managerHeadInt[fooManInt] = 2;
+            managerClothesInt[managerIndex] = 2;
+            managerHeadInt[managerIndex] = 2;
         }
-        else if (managerClass[fooManInt] == 3)
+        else if (managerClass[managerIndex] == 3)
         {
             // Leaders split a smaller bonus across all three stats. At level 2 this gives mine
             // 0.2, ship 0.4 and cargo 0.4.
-            mineRate[fooManInt] = 0.1f * managerLevel[fooManInt];
-            shipSpeed[fooManInt] = 0.2f * managerLevel[fooManInt];
-            cargo[fooManInt] = 0.2f * managerLevel[fooManInt];
-            managerStatString0[fooManInt] = "矿山速率 x" + (1 + mineRate[fooManInt]);
+            mineRate[managerIndex] = 0.1f * managerLevel[managerIndex];
+            shipSpeed[managerIndex] = 0.2f * managerLevel[managerIndex];
+            cargo[managerIndex] = 0.2f * managerLevel[managerIndex];
+            managerStatString0[managerIndex] = "矿山速率 x" + (1 + mineRate[managerIndex]);
 
-            if (managerLevel[fooManInt] < 3)
+            if (managerLevel[managerIndex] < 3)
             {
-                managerStatString1[fooManInt] = "运输速度 x" + (1 + shipSpeed[fooManInt]);
+                managerStatString1[managerIndex] = "运输速度 x" + (1 + shipSpeed[managerIndex]);
             }
 
-            managerStatString2[fooManInt] = "运货量 x" + (1 + cargo[fooManInt]);
+            managerStatString2[managerIndex] = "运货量 x" + (1 + cargo[managerIndex]);
 
-            managerClothesInt[fooManInt] = 3;
-            managerHeadInt[fooManInt] = 3;
+            managerClothesInt[managerIndex] = 3;
+            managerHeadInt[managerIndex] = 3;
         }
 
         // For level 3 and up, this block writes managerStatString1 again with the fleet-wide buff
         // text. So the class line for leaders above only shows while they are below level 3.
-        if(managerLevel[fooManInt] >= 3)
+        if(managerLevel[managerIndex] >= 3)
         {
             // The lookup rows are level 3, 4, 5, and any other value (6 and up). For example, buff
             // 1 at level 4 gives a global ship speed of 0.20, shown as "x1.2".
-            if(manager2ndBuffInt[fooManInt] == 0)
+            if(manager2ndBuffInt[managerIndex] == 0)
             {
-                if(managerLevel[fooManInt] == 3)
+                if(managerLevel[managerIndex] == 3)
                 {
-                    managerGlobalMineRate[fooManInt] = 0.05f;
+                    managerGlobalMineRate[managerIndex] = 0.05f;
                 }
-                else if (managerLevel[fooManInt] == 4)
+                else if (managerLevel[managerIndex] == 4)
                 {
-                    managerGlobalMineRate[fooManInt] = 0.1f;
+                    managerGlobalMineRate[managerIndex] = 0.1f;
                 }
-                else if (managerLevel[fooManInt] == 5)
+                else if (managerLevel[managerIndex] == 5)
                 {
-                    managerGlobalMineRate[fooManInt] = 0.2f;
+                    managerGlobalMineRate[managerIndex] = 0.2f;
                 }
                 else
                 {
-                    managerGlobalMineRate[fooManInt] = 0.3f;
+                    managerGlobalMineRate[managerIndex] = 0.3f;
                 }
 
-                managerStatString1[fooManInt] = "全部矿山速率 x" + (1 + managerGlobalMineRate[fooManInt]);
+                managerStatString1[managerIndex] = "全部矿山速率 x" + (1 + managerGlobalMineRate[managerIndex]);
             }
-            else if(manager2ndBuffInt[fooManInt] == 1)
+            else if(manager2ndBuffInt[managerIndex] == 1)
             {
-                if (managerLevel[fooManInt] == 3)
+                if (managerLevel[managerIndex] == 3)
                 {
-                    managerGlobalShipSpeed[fooManInt] = 0.10f;
+                    managerGlobalShipSpeed[managerIndex] = 0.10f;
                 }
-                else if (managerLevel[fooManInt] == 4)
+                else if (managerLevel[managerIndex] == 4)
                 {
-                    managerGlobalShipSpeed[fooManInt] = 0.20f;
+                    managerGlobalShipSpeed[managerIndex] = 0.20f;
                 }
-                else if (managerLevel[fooManInt] == 5)
+                else if (managerLevel[managerIndex] == 5)
                 {
-                    managerGlobalShipSpeed[fooManInt] = 0.4f;
+                    managerGlobalShipSpeed[managerIndex] = 0.4f;
                 }
                 else
                 {
-                    managerGlobalShipSpeed[fooManInt] = 0.6f;
+                    managerGlobalShipSpeed[managerIndex] = 0.6f;
                 }
 
-                managerStatString1[fooManInt] = "全部运输速度 x" + (1 + managerGlobalShipSpeed[fooManInt]);
+                managerStatString1[managerIndex] = "全部运输速度 x" + (1 + managerGlobalShipSpeed[managerIndex]);
             }
-            else if(manager2ndBuffInt[fooManInt] == 2)
+            else if(manager2ndBuffInt[managerIndex] == 2)
             {
-                if (managerLevel[fooManInt] == 3)
+                if (managerLevel[managerIndex] == 3)
                 {
-                    managerGlobalCargo[fooManInt] = 0.10f;
+                    managerGlobalCargo[managerIndex] = 0.10f;
                 }
-                else if (managerLevel[fooManInt] == 4)
+                else if (managerLevel[managerIndex] == 4)
                 {
-                    managerGlobalCargo[fooManInt] = 0.2f;
+                    managerGlobalCargo[managerIndex] = 0.2f;
                 }
-                else if (managerLevel[fooManInt] == 5)
+                else if (managerLevel[managerIndex] == 5)
                 {
-                    managerGlobalCargo[fooManInt] = 0.4f;
+                    managerGlobalCargo[managerIndex] = 0.4f;
                 }
                 else
                 {
-                    managerGlobalCargo[fooManInt] = 0.6f;
+                    managerGlobalCargo[managerIndex] = 0.6f;
                 }
 
-                managerStatString1[fooManInt] = "全部货物 x" + (1 + managerGlobalCargo[fooManInt]);
+                managerStatString1[managerIndex] = "全部货物 x" + (1 + managerGlobalCargo[managerIndex]);
             }
-            else if (manager2ndBuffInt[fooManInt] == 3)
+            else if (manager2ndBuffInt[managerIndex] == 3)
             {
-                if (managerLevel[fooManInt] == 3)
+                if (managerLevel[managerIndex] == 3)
                 {
-                    managerGlobalSmeltSpeed[fooManInt] = 0.05f;
+                    managerGlobalSmeltSpeed[managerIndex] = 0.05f;
                 }
-                else if (managerLevel[fooManInt] == 4)
+                else if (managerLevel[managerIndex] == 4)
                 {
-                    managerGlobalSmeltSpeed[fooManInt] = 0.1f;
+                    managerGlobalSmeltSpeed[managerIndex] = 0.1f;
                 }
-                else if (managerLevel[fooManInt] == 5)
+                else if (managerLevel[managerIndex] == 5)
                 {
-                    managerGlobalSmeltSpeed[fooManInt] = 0.2f;
+                    managerGlobalSmeltSpeed[managerIndex] = 0.2f;
                 }
                 else
                 {
-                    managerGlobalSmeltSpeed[fooManInt] = 0.4f;
+                    managerGlobalSmeltSpeed[managerIndex] = 0.4f;
                 }
 
-                managerStatString1[fooManInt] = "全部冶炼速度 x" + (1 + managerGlobalSmeltSpeed[fooManInt]);
+                managerStatString1[managerIndex] = "全部冶炼速度 x" + (1 + managerGlobalSmeltSpeed[managerIndex]);
             }
-            else if (manager2ndBuffInt[fooManInt] == 4)
+            else if (manager2ndBuffInt[managerIndex] == 4)
             {
-                if (managerLevel[fooManInt] == 3)
+                if (managerLevel[managerIndex] == 3)
                 {
-                    managerGlobalCraftSpeed[fooManInt] = 0.05f;
+                    managerGlobalCraftSpeed[managerIndex] = 0.05f;
                 }
-                else if (managerLevel[fooManInt] == 4)
+                else if (managerLevel[managerIndex] == 4)
                 {
-                    managerGlobalCraftSpeed[fooManInt] = 0.1f;
+                    managerGlobalCraftSpeed[managerIndex] = 0.1f;
                 }
-                else if (managerLevel[fooManInt] == 5)
+                else if (managerLevel[managerIndex] == 5)
                 {
-                    managerGlobalCraftSpeed[fooManInt] = 0.2f;
+                    managerGlobalCraftSpeed[managerIndex] = 0.2f;
                 }
                 else
                 {
-                    managerGlobalCraftSpeed[fooManInt] = 0.4f;
+                    managerGlobalCraftSpeed[managerIndex] = 0.4f;
                 }
 
-                managerStatString1[fooManInt] = "全部工艺速度 x" + (1 + managerGlobalCraftSpeed[fooManInt]);
+                managerStatString1[managerIndex] = "全部工艺速度 x" + (1 + managerGlobalCraftSpeed[managerIndex]);
             }
         }
 
@@ -952,7 +952,8 @@ public class Managers : MonoBehaviour {
         managersOwned -= 3;
 
         CalculateManagerStats();
-        // As in DiscardManager, the slots and the planets are recalculated with the new roster.
+        // The slots are recounted and, as in DiscardManager, the planets are recalculated with the
+        // new roster.
         CalculateSlots();
         planets.AllPlanetCalcs();
         planets.CalculateAllSecondsToCompleteTrips();
