@@ -63,7 +63,7 @@ public class Managers : MonoBehaviour {
 
     public int[] freeManagers;
 
-    public Sprite[] headSprite;
+    public Sprite[] faceSprite;
 
     public Sprite[] hatSprite;
 

@@ -1164,7 +1164,7 @@ public class UIManager : MonoBehaviour
 			}
 			managers.planetDetailManagerNoneAssignedObject.SetActive(false);
 			managers.planetDetailManagerObject.SetActive(true);
-			managers.planetDetailFaceImage.sprite = managers.headSprite[managers.managerFaceInt[managerInt]];
+			managers.planetDetailFaceImage.sprite = managers.faceSprite[managers.managerFaceInt[managerInt]];
 			managers.planetDetailHeadImage.sprite = managers.hatSprite[managers.managerHeadInt[managerInt]];
 			managers.planetDetailClothesImage.sprite = managers.clothesSprite[managers.managerClothesInt[managerInt]];
 		}
@@ -3700,7 +3700,7 @@ public class UIManager : MonoBehaviour
 				managerAssignedStar[x].SetActive(false);
 			}
 
-			managers.managerPanelAssignedFaceImage.sprite = managers.headSprite[managers.managerFaceInt[managerInt]];
+			managers.managerPanelAssignedFaceImage.sprite = managers.faceSprite[managers.managerFaceInt[managerInt]];
 			managers.managerPanelAssignedHeadImage.sprite = managers.hatSprite[managers.managerHeadInt[managerInt]];
 			managers.managerPanelAssignedClothesImage.sprite = managers.clothesSprite[managers.managerClothesInt[managerInt]];
 
@@ -3750,7 +3750,7 @@ public class UIManager : MonoBehaviour
 				managerStatText1[x].text = managers.managerStatString1[x];
 				noManagerAvailableBool = false;
 
-				managers.managerPanelFaceImage[x].sprite = managers.headSprite[managers.managerFaceInt[x]];
+				managers.managerPanelFaceImage[x].sprite = managers.faceSprite[managers.managerFaceInt[x]];
 				managers.managerPanelHeadImage[x].sprite = managers.hatSprite[managers.managerHeadInt[x]];
 				managers.managerPanelClothesImage[x].sprite = managers.clothesSprite[managers.managerClothesInt[x]];
 
@@ -3913,7 +3913,7 @@ public class UIManager : MonoBehaviour
 			managerDetailBaseStatText[0].text = managers.managerStatString0[i];
 			managerDetailBaseStatText[1].text = managers.managerStatString1[i];
 
-			managers.managerDetailFaceImage.sprite = managers.headSprite[managers.managerFaceInt[IntSelect.managerSelectInt]];
+			managers.managerDetailFaceImage.sprite = managers.faceSprite[managers.managerFaceInt[IntSelect.managerSelectInt]];
 			managers.managerDetailHeadImage.sprite = managers.hatSprite[managers.managerHeadInt[IntSelect.managerSelectInt]];
 			managers.managerDetailClothesImage.sprite = managers.clothesSprite[managers.managerClothesInt[IntSelect.managerSelectInt]];
 
@@ -4140,7 +4140,7 @@ public class UIManager : MonoBehaviour
 			managerAssignedStar[x].SetActive(false);
 		}
 
-		managers.managerPanelAssignedFaceImage.sprite = managers.headSprite[managers.managerFaceInt[IntSelect.managerSelectInt]];
+		managers.managerPanelAssignedFaceImage.sprite = managers.faceSprite[managers.managerFaceInt[IntSelect.managerSelectInt]];
 		managers.managerPanelAssignedHeadImage.sprite = managers.hatSprite[managers.managerHeadInt[IntSelect.managerSelectInt]];
 		managers.managerPanelAssignedClothesImage.sprite = managers.clothesSprite[managers.managerClothesInt[IntSelect.managerSelectInt]];
 
