@@ -49,7 +49,7 @@ public class Rovers : MonoBehaviour
     public int roverMissionsAvailable;
     public int randomInt;
     public int randomInt2;
-    public int passedtInt;
+    public int passedInt;
 
     public int roverMissionsCompleted;
 
@@ -172,7 +172,7 @@ public class Rovers : MonoBehaviour
             else { roverMissionDifficulty[i] = 3; }
             // MissionNamePick takes its target index from this field rather than a parameter, so
             // it must be set before the call.
-            passedtInt = i;
+            passedInt = i;
             MissionNamePick();
             if (roverMissionDifficulty[i] == 1)
             {
@@ -318,7 +318,7 @@ public class Rovers : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes a name for the mission at passedtInt. The prefix index is 0-8, and the planet index
+    /// Writes a name for the mission at passedInt. The prefix index is 0-8, and the planet index
     /// is in [0, planetsUnlocked). planetsUnlocked must be at least 1, since Random.Range(0, 0)
     /// returns 0 and a zero-size planet array would then fail.
     /// </summary>
@@ -326,15 +326,15 @@ public class Rovers : MonoBehaviour
     {
         randomInt = Random.Range(0, 9);
         randomInt2 = Random.Range(0, homebase.planetsUnlocked);
-        if (randomInt == 0) { roverMissionName[passedtInt] = "大山 " + planets.planetName[randomInt2]; }
-        else if (randomInt == 1) { roverMissionName[passedtInt] = "冰冻隧道 " + planets.planetName[randomInt2]; }
-        else if (randomInt == 2) { roverMissionName[passedtInt] = "黑暗的山洞 " + planets.planetName[randomInt2]; }
-        else if (randomInt == 3) { roverMissionName[passedtInt] = "火山灰 " + planets.planetName[randomInt2]; }
-        else if (randomInt == 4) { roverMissionName[passedtInt] = "贫民窟 " + planets.planetName[randomInt2]; }
-        else if (randomInt == 5) { roverMissionName[passedtInt] = "大瀑布 " + planets.planetName[randomInt2]; }
-        else if (randomInt == 6) { roverMissionName[passedtInt] = "海底 " + planets.planetName[randomInt2]; }
-        else if (randomInt == 7) { roverMissionName[passedtInt] = "空虚之地 " + planets.planetName[randomInt2]; }
-        else if (randomInt == 8) { roverMissionName[passedtInt] = "火山 " + planets.planetName[randomInt2]; }
+        if (randomInt == 0) { roverMissionName[passedInt] = "大山 " + planets.planetName[randomInt2]; }
+        else if (randomInt == 1) { roverMissionName[passedInt] = "冰冻隧道 " + planets.planetName[randomInt2]; }
+        else if (randomInt == 2) { roverMissionName[passedInt] = "黑暗的山洞 " + planets.planetName[randomInt2]; }
+        else if (randomInt == 3) { roverMissionName[passedInt] = "火山灰 " + planets.planetName[randomInt2]; }
+        else if (randomInt == 4) { roverMissionName[passedInt] = "贫民窟 " + planets.planetName[randomInt2]; }
+        else if (randomInt == 5) { roverMissionName[passedInt] = "大瀑布 " + planets.planetName[randomInt2]; }
+        else if (randomInt == 6) { roverMissionName[passedInt] = "海底 " + planets.planetName[randomInt2]; }
+        else if (randomInt == 7) { roverMissionName[passedInt] = "空虚之地 " + planets.planetName[randomInt2]; }
+        else if (randomInt == 8) { roverMissionName[passedInt] = "火山 " + planets.planetName[randomInt2]; }
     }
 
     /// <summary>

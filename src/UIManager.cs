@@ -3441,7 +3441,7 @@ public class UIManager : MonoBehaviour
 				// gives 0.75.
 				rovers.roverTimeRemainingSlider[x].value = 1 - (float)rovers.roverScanTimeLeft[x].TotalSeconds / rovers.roverTimeRequired[x];
 
-				rovers.passedtInt = x;
+				rovers.passedInt = x;
 				RoverTimeUpdate();
 				rovers.roverStatusText[x].text = "扫描 " + rovers.roverName[x];
 			}
@@ -3465,22 +3465,22 @@ public class UIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Formats the time left for the rover in rovers.passedtInt, which the caller must set first.
+	/// Formats the time left for the rover in rovers.passedInt, which the caller must set first.
 	/// Above one hour the Hours field drops whole days.
 	/// </summary>
 	public void RoverTimeUpdate()
 	{
-		if (rovers.roverScanTimeLeft[rovers.passedtInt].TotalSeconds <= 60)
+		if (rovers.roverScanTimeLeft[rovers.passedInt].TotalSeconds <= 60)
 		{
-			rovers.roverTimeRemainingText[rovers.passedtInt].text = rovers.roverScanTimeLeft[rovers.passedtInt].Seconds + "s";
+			rovers.roverTimeRemainingText[rovers.passedInt].text = rovers.roverScanTimeLeft[rovers.passedInt].Seconds + "s";
 		}
-		else if (rovers.roverScanTimeLeft[rovers.passedtInt].TotalSeconds > 60 && rovers.roverScanTimeLeft[rovers.passedtInt].TotalSeconds <= 3600)
+		else if (rovers.roverScanTimeLeft[rovers.passedInt].TotalSeconds > 60 && rovers.roverScanTimeLeft[rovers.passedInt].TotalSeconds <= 3600)
 		{
-			rovers.roverTimeRemainingText[rovers.passedtInt].text = rovers.roverScanTimeLeft[rovers.passedtInt].Minutes + "m " + rovers.roverScanTimeLeft[rovers.passedtInt].Seconds + "s";
+			rovers.roverTimeRemainingText[rovers.passedInt].text = rovers.roverScanTimeLeft[rovers.passedInt].Minutes + "m " + rovers.roverScanTimeLeft[rovers.passedInt].Seconds + "s";
 		}
 		else
 		{
-			rovers.roverTimeRemainingText[rovers.passedtInt].text = rovers.roverScanTimeLeft[rovers.passedtInt].Hours + "h " + rovers.roverScanTimeLeft[rovers.passedtInt].Minutes + "m " + rovers.roverScanTimeLeft[rovers.passedtInt].Seconds + "s";
+			rovers.roverTimeRemainingText[rovers.passedInt].text = rovers.roverScanTimeLeft[rovers.passedInt].Hours + "h " + rovers.roverScanTimeLeft[rovers.passedInt].Minutes + "m " + rovers.roverScanTimeLeft[rovers.passedInt].Seconds + "s";
 		}
 	}
 
