@@ -275,7 +275,7 @@ public class Challenge : MonoBehaviour {
 			darkMatterRewardCount = 80;
 			nextTierBadgeReward = 14;
 			nextTierDarkMatterReward = 90;
-			currentTierGalaxyValueString = "$ 10 q";;
+			currentTierGalaxyValueString = "$ 10 q";
 			nextTierGalaxyString = "$ 100 q";
 			currentChallengeTier = 11;
 		} else if (galaxyValueTemp >= 1e17 && galaxyValueTemp < 1e18) {
@@ -299,7 +299,7 @@ public class Challenge : MonoBehaviour {
 			darkMatterRewardCount = 115;
 			nextTierBadgeReward = 17;
 			nextTierDarkMatterReward = 130;
-			currentTierGalaxyValueString = "$ 10 Q";;
+			currentTierGalaxyValueString = "$ 10 Q";
 			nextTierGalaxyString = "$ 100 Q";
 			currentChallengeTier = 14;
 		} else if (galaxyValueTemp >= 1e20 && galaxyValueTemp < 1e21) {
@@ -417,7 +417,7 @@ public class Challenge : MonoBehaviour {
 		// prestigeRewardBenefit[7] divides the current prestige points into a base share. The rest
 		// is shown as the credit bonus.
 		baseDarkMatterRewardText.text = "" + (prestige.prestigePointsGalaxyCurrent / prestige.prestigeRewardBenefit [7]).ToString ("f0");
-		prestigeRewardCreditBonusText.text = "" + (Mathf.RoundToInt (prestige.prestigePointsGalaxyCurrent - (prestige.prestigePointsGalaxyCurrent / prestige.prestigeRewardBenefit [7]))).ToString ("f0");;
+		prestigeRewardCreditBonusText.text = "" + (Mathf.RoundToInt (prestige.prestigePointsGalaxyCurrent - (prestige.prestigePointsGalaxyCurrent / prestige.prestigeRewardBenefit [7]))).ToString ("f0");
 		totalDarkMatterRewardText.text = "" + prestige.prestigePointsGalaxyCurrent.ToString ("f0");
 	}
 
@@ -433,7 +433,7 @@ public class Challenge : MonoBehaviour {
 			int count = 0;
 			int tempResource = 0;
 			starResourcesChosen = 0;
-			bool saveSuitable = false;
+			bool pickSuitable = false;
 			// badgePickInt is cleared only up to resourceDiscovered.Length, so it and
 			// resourceBadges must be at least that long.
 			for (int i = 0; i < homebase.resourceDiscovered.Length; i++) {
@@ -444,15 +444,15 @@ public class Challenge : MonoBehaviour {
 				tempResource = UnityEngine.Random.Range (0, homebase.resourceDiscovered.Length);
 				if (tempResource < 30) {
 					if (tempResource < homebase.maxOreUnlockedOnce || tempResource == 0) {
-						saveSuitable = true;
+						pickSuitable = true;
 					}
 				} else if (tempResource >= 30 && tempResource < 70) {
 					if (tempResource < homebase.maxAlloyUnlockedOnce) {
-						saveSuitable = true;
+						pickSuitable = true;
 					}
 				} else {
 					if (tempResource < homebase.maxItemUnlockedOnce) {
-						saveSuitable = true;
+						pickSuitable = true;
 					}
 				}
 				// After 8 distinct resources have been chosen, any further badges go onto one of
@@ -460,11 +460,10 @@ public class Challenge : MonoBehaviour {
 				// entries or fewer. It also guarantees the loop ends even when few resources are
 				// unlocked.
 				if (starResourcesChosen >= 8) {
-					int rand = UnityEngine.Random.Range (0, 8);
-					tempResource = starTileNumber [rand];
-					saveSuitable = true;
+					tempResource = starTileNumber [UnityEngine.Random.Range (0, 8)];
+					pickSuitable = true;
 				}
-				if (saveSuitable) {
+				if (pickSuitable) {
 					// A resource is added to the display list only the first time it is picked.
 					// Repeat picks just raise its count.
 					if (badgePickInt [tempResource] == 0) {
@@ -474,7 +473,7 @@ public class Challenge : MonoBehaviour {
 					resourceBadges [tempResource] += 1;
 					badgePickInt [tempResource] += 1;
 					count += 1;
-					saveSuitable = false;
+					pickSuitable = false;
 				}
 			}
 			// Badges are saved immediately, so a crash during the reveal animation does not lose
