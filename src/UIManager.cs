@@ -277,7 +277,7 @@ public class UIManager : MonoBehaviour
 
 	public GameObject projectDetailPanel;
 	public Text projectDetailName;
-	public Text projectDetailDesciption;
+	public Text projectDetailDescription;
 	public Image projectDetailImage;
 	public GameObject[] projectDetailTileObject;
 	public Image[] projectDetailResourceImage;
@@ -634,8 +634,8 @@ public class UIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Starts the cash animation from the value on screen now. The large timer value acts as the
-	/// animation start signal for the code that runs the counter.
+	/// Shows the live cash at once: the counter starts again from the value on screen, and the
+	/// large timer value takes its Lerp factor past 1 on the first frame, so it lands on the cash.
 	/// </summary>
 	public void CashUpdate()
 	{
@@ -1019,8 +1019,7 @@ public class UIManager : MonoBehaviour
 				}
 
 				// The loop body does not depend on x, so it sets the same panels on every pass. A
-				// planet with zero resources shows no resource panels and leaves the old ones
-				// unchanged.
+				// planet with zero resources skips the loop and leaves the old panels as they were.
 				for (int x = 0; x <= planets.planetResourcesAvailable[IntSelect.planetSelectInt] - 1; x++)
 				{
 					if (planets.planetResourcesAvailable[IntSelect.planetSelectInt] == 1)
@@ -3524,7 +3523,7 @@ public class UIManager : MonoBehaviour
 		// This local i hides the class field i.
 		int i = IntSelect.projectSelectInt;
 		projectDetailName.text = projects.projectName[i];
-		projectDetailDesciption.text = projects.projectDescription[i];
+		projectDetailDescription.text = projects.projectDescription[i];
 		projectDetailImage.sprite = projectSprite[IntSelect.projectSelectInt];
 		if (!projects.projectUnlockedBool[IntSelect.projectSelectInt])
 		{
@@ -4965,7 +4964,7 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public IEnumerator MarketTimerUpdateRoutine()
 	{
-		DateTime tempDateTime = DateTime.Now.Date;
+		DateTime tempDateTime;
 		while (true)
 		{
 			tempDateTime = DateTime.Now.Date;
