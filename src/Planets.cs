@@ -1644,7 +1644,7 @@ public class Planets : MonoBehaviour {
 					planetResourcePriority2[IntSelect.planetSelectInt] = 2;
 					planetResourcePriority3[IntSelect.planetSelectInt] = 0;
 				} 
-			} else if (homebase.resourceBaseValue[planetResource[l, 2]] >= homebase.resourceBaseValue[planetResource[l, 0]] && homebase.resourceBaseValue[planetResource[l, 2]] >= homebase.resourceBaseValue[planetResource[l, 2]]) {
+			} else if (homebase.resourceBaseValue[planetResource[l, 2]] >= homebase.resourceBaseValue[planetResource[l, 0]] && homebase.resourceBaseValue[planetResource[l, 2]] >= homebase.resourceBaseValue[planetResource[l, 1]]) {
 				planetResourcePriority1[IntSelect.planetSelectInt] = 2;
 				if (homebase.resourceBaseValue[planetResource[l, 0]] >= homebase.resourceBaseValue[planetResource[l, 1]]) {
 					planetResourcePriority2[IntSelect.planetSelectInt] = 0;
